@@ -1,0 +1,33 @@
+using System;
+using System.Xml;
+using Syvoto.VisualStudio.ColladaNet.Skinning;
+
+
+
+namespace Syvoto.VisualStudio.ColladaNet.Geometry {
+    /// <summary>
+    /// A sub-type of <see cref="T:Tristrips"/>.
+    /// </summary>
+    public class Trifans : Tristrips {
+        #region Constructors
+        /// <summary>
+        /// Initializes a new instance of the <see cref="T:Trifans"/> class.
+        /// </summary>
+        /// <param name="element">The XmlElement instance.</param>
+        /// <param name="mesh">The Mesh instance.</param>
+        public Trifans(XmlElement element, Mesh mesh, Skin skin)
+            : base(element, mesh, skin) {
+        }
+        #endregion
+
+
+        #region Methods
+        /// <summary>
+        /// Occurs just before the document is saved to a file.
+        /// </summary>
+        public override void Presave() {
+            throw new Exception("The method or operation is not implemented.");
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,8 @@
+namespace Syvoto.VisualStudio.ColladaNet.Camera
+{
+    public enum LensType
+    {
+        Perspective,
+        Orthographic,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Syvoto.VisualStudio.ColladaNet.Effects
+{
+    public enum FilterType
+    {
+        Linear,
+        LinearMipmapLinear,
+    }
+}

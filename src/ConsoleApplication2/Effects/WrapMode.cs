@@ -1,0 +1,9 @@
+namespace Syvoto.VisualStudio.ColladaNet.Effects
+{
+    public enum WrapMode
+    {
+        Repeat,
+        Mirror,
+        Clamp,
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using Syvoto.VisualStudio.ColladaNet.Skinning;
+
+namespace Syvoto.VisualStudio.ColladaNet.Geometry
+{
+    public class Polygons : PolygonPrimitive
+    {
+        public Polygons(XmlElement element, Mesh mesh, Skin skin)
+            : base(element, mesh)
+        {
+            for (int i = 0; i < mCount; i++)
+            {
+                Polygon polygon = new Polygon();
+                for (int v = 0; v < mP[i].Count / mInputs.Size; v++)
+                {
+                    List<Object> elements = new List<Object>();
+                    for (int k = 0; k < mInputs.Count; k++)
+                    {
+                        int index;
+                        index = mP[i][mInputs.Size * v + mInputs[k].Offset];
+                        if (mInputs[k].Source.ItemCount > index)
+                        {
+                            elements.Add(mInputs[k][index]);
+                            if (skin != null
+                              && mInputs[k].Semantic == InputSemantic.VERTEX)
+                            {
+                                elements.AddRange(
+                                    skin.VertexWeights.Vertices[index].Influences.ToArray());
+                            }
+                        }
+                    }
+                    polygon.Vertices.Add(new Vertex(elements));
+                }
+                mPolygons.Add(polygon);
+            }
+        }
+
+        private void UpdateArrays()
+        {
+            foreach (Polygon polygon in mPolygons)
+            {
+                List<int> array;
+                array = new List<int>();
+                foreach (Vertex vertex in polygon.Vertices)
+                {
+                    if (vertex.Positions.Count > 0
+                      && vertex.Positions[0].Index != -1)
+                        array.Add(vertex.Positions[0].Index);
+                    if (vertex.Normals.Count > 0
+                      && vertex.Normals[0].Index != -1)
+                        array.Add(vertex.Normals[0].Index);
+                    if (vertex.TextureCoordinates.Count > 0
+                      && vertex.TextureCoordinates[0].Index != -1)
+                        array.Add(vertex.TextureCoordinates[0].Index);
+                }
+                mP.Add(array);
+            }
+        }
+
+        public override void Presave()
+        {
+            foreach (XmlElement element in mPElements)
+            {
+                element.ParentNode.RemoveChild(element);
+            }
+            mPElements.Clear();
+            mP.Clear();
+
+            UpdateSources();
+            UpdateArrays();
+
+            mPrimitiveElement.SetAttribute("count", mP.Count.ToString());
+            XmlElement pelement;
+
+            foreach (List<int> values in mP)
+            {
+                StringBuilder builder = new StringBuilder();
+
+                foreach (int value in values)
+                {
+                    builder.Append(value.ToString() + " ");
+                }
+
+                pelement = mPrimitiveElement.OwnerDocument.CreateElement(
+                    "p",
+                    mPrimitiveElement.NamespaceURI);
+                pelement.InnerText = builder.ToString().Trim();
+                mPrimitiveElement.AppendChild(pelement);
+                mPElements.Add(pelement);
+            }
+        }
+
+        public override Triangles Triangulate()
+        {
+            Triangles triangles;
+
+            triangles = new Triangles(mPrimitiveElement, mInputs);
+            triangles.Material = Material;
+            foreach (Polygon polygon in mPolygons)
+            {
+                for (int i = 0; i < polygon.Vertices.Count - 2; i++)
+                {
+                    Polygon triangle = new Polygon();
+                    triangle.Vertices.Add(new Vertex(polygon.Vertices[0]));
+                    triangle.Vertices.Add(new Vertex(polygon.Vertices[i + 1]));
+                    triangle.Vertices.Add(new Vertex(polygon.Vertices[i + 2]));
+                    triangles.Polygons.Add(triangle);
+                }
+            }
+            return triangles;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Syvoto.VisualStudio.ColladaNet.Scene
+{
+    public enum NodeType
+    {
+        NODE,
+        JOINT,
+    }
+}

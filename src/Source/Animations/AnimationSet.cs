@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+
+namespace Syvoto.VisualStudio.ColladaNet.Animations {
+    public class AnimationSet {
+        private List<Keyframe> mKeyFrames;
+        private Animation mAnimationX;
+        private Animation mAnimationY;
+        private Animation mAnimationZ;
+
+        public List<Keyframe> KeyFrames {
+            get { return mKeyFrames; }
+        }
+        public Animation AnimationX {
+            get { return mAnimationX; }
+            set { mAnimationX = value; }
+        }
+        public Animation AnimationY {
+            get { return mAnimationY; }
+            set { mAnimationY = value; }
+        }
+        public Animation AnimationZ {
+            get { return mAnimationZ; }
+            set { mAnimationZ = value; }
+        }
+
+        public AnimationSet(Animation animx, Animation animy, Animation animz) {
+            mKeyFrames = new List<Keyframe>();
+
+            mAnimationX = animx;
+            mAnimationY = animy;
+            mAnimationZ = animz;
+
+            List<float> animList = new List<float>();
+            List<float> animList2 = new List<float>();
+            
+            float min = float.NaN;
+            float max = float.NaN;
+            if (animx != null) {
+                animList.Add(animx.MinFrame);
+                animList2.Add(animx.MaxFrame);
+            }
+            if (animy != null) {
+                animList.Add(animy.MinFrame);
+                animList2.Add(animy.MaxFrame);
+            }
+            if (animz != null) {
+                animList.Add(animz.MinFrame);
+                animList2.Add(animz.MaxFrame);
+            }
+            foreach (float value in animList) {
+                if (float.IsNaN(min) || (value < min)) {
+                    min = value;
+                }
+            }
+            foreach (float value in animList2) {
+                if (float.IsNaN(max) || (value > max)) {
+                    max = value;
+                }
+            }
+            if ((float.IsNaN(min) == false) && (float.IsNaN(max) == false)) {
+                if (mAnimationX == null) {
+                    mAnimationX = new Animation(min, max);
+                }
+                if (mAnimationY == null) {
+                    mAnimationY = new Animation(min, max);
+                }
+                if (mAnimationZ == null) {
+                    mAnimationZ = new Animation(min, max);
+                }
+            }
+            if ((mAnimationX != null) && (mAnimationY != null) && (mAnimationZ != null)) {
+                int xi = 0;
+                int yi = 0;
+                int zi = 0;
+
+                while ((xi < mAnimationX.KeyFrames.Count) && (yi < mAnimationY.KeyFrames.Count) && (zi < mAnimationZ.KeyFrames.Count)) {
+                    float frame = mAnimationX.KeyFrames[xi].Frame;
+                    if (mAnimationY.KeyFrames[yi].Frame < frame) {
+                        frame = mAnimationY.KeyFrames[yi].Frame;
+                    }
+                    if (mAnimationZ.KeyFrames[zi].Frame < frame) {
+                        frame = mAnimationZ.KeyFrames[zi].Frame;
+                    }
+
+                    KeyframeFloatOutput x = mAnimationX.GetOutput(frame) as KeyframeFloatOutput;
+                    KeyframeFloatOutput y = mAnimationY.GetOutput(frame) as KeyframeFloatOutput;
+                    KeyframeFloatOutput z = mAnimationZ.GetOutput(frame) as KeyframeFloatOutput;
+                    Microsoft.DirectX.Vector3 v = new Microsoft.DirectX.Vector3(x.Float, y.Float, z.Float);
+                    Keyframe keyframe = new Keyframe(frame, KeyframeOutput.Create(v));
+                    mKeyFrames.Add(keyframe);
+
+                    if (mAnimationX.KeyFrames[xi].Frame == frame) {
+                        xi++;
+                    }
+                    if (mAnimationY.KeyFrames[yi].Frame == frame) {
+                        yi++;
+                    }
+                    if (mAnimationZ.KeyFrames[zi].Frame == frame) {
+                        zi++;
+                    }
+                }
+            }
+        }
+    }
+}

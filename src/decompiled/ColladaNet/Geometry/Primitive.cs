@@ -1,0 +1,205 @@
+using Syvoto.VisualStudio.ColladaNet.Materials;
+using Syvoto.VisualStudio.ColladaNet.Skinning;
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace Syvoto.VisualStudio.ColladaNet.Geometry
+{
+	public abstract class Primitive
+	{
+		protected XmlElement mPrimitiveElement;
+
+		protected List<XmlElement> mPElements = new List<XmlElement>();
+
+		protected XmlElement mVCountElement;
+
+		protected int mCount;
+
+		protected InputList mInputs = new InputList();
+
+		protected List<int> mVCount = new List<int>();
+
+		protected List<List<int>> mP = new List<List<int>>();
+
+		protected List<Polygon> mPolygons = new List<Polygon>();
+
+		protected Material mMaterial;
+
+		public List<Polygon> Polygons
+		{
+			get
+			{
+				return mPolygons;
+			}
+		}
+
+		public Material Material
+		{
+			get
+			{
+				return mMaterial;
+			}
+			set
+			{
+				mMaterial = value;
+			}
+		}
+
+		public Primitive()
+		{
+		}
+
+		public Primitive(XmlElement element, Mesh mesh)
+		{
+			mPrimitiveElement = element;
+			if (element.HasAttribute("count"))
+			{
+				mCount = int.Parse(element.Attributes["count"].Value);
+			}
+			if (element.HasAttribute("material"))
+			{
+				MaterialInstance materialInstance = mesh.Geometry.Document.MaterialInstances.Find(element.Attributes["material"].Value);
+				if (materialInstance != null)
+				{
+					mMaterial = materialInstance.Target;
+				}
+			}
+			foreach (XmlElement childNode in element.ChildNodes)
+			{
+				if (childNode.Name == "input")
+				{
+					mInputs.Add(new Input(childNode, mesh.Sources.Find(childNode.Attributes["source"].Value)));
+				}
+				else if (childNode.Name == "vcount")
+				{
+					mVCountElement = childNode;
+				}
+				else if (childNode.Name == "p")
+				{
+					mPElements.Add(childNode);
+				}
+			}
+			if (mVCountElement != null)
+			{
+				string[] names = mVCountElement.InnerText.Split(" ".ToCharArray());
+				foreach (string s in names)
+				{
+					mVCount.Add(int.Parse(s));
+				}
+			}
+			foreach (XmlElement mPElement in mPElements)
+			{
+				List<int> list = new List<int>();
+				string[] names2 = mPElement.InnerText.Split(" ".ToCharArray());
+				foreach (string s2 in names2)
+				{
+					if (!string.IsNullOrEmpty(s2))
+					{
+						try
+						{
+							list.Add(int.Parse(s2));
+						}
+						catch
+						{
+						}
+					}
+				}
+				mP.Add(list);
+			}
+		}
+
+		public static Primitive Create(XmlElement element, Mesh mesh, Skin skin)
+		{
+			PrimitiveType tmpType = (PrimitiveType)Enum.Parse(typeof(PrimitiveType), element.Name);
+			switch (tmpType)
+			{
+			case PrimitiveType.lines:
+				return new Lines(element, mesh, skin);
+			case PrimitiveType.linestrips:
+				return new Linestrips(element, mesh, skin);
+			case PrimitiveType.polygons:
+				return new Polygons(element, mesh, skin);
+			case PrimitiveType.polylist:
+				return new Polylist(element, mesh, skin);
+			case PrimitiveType.triangles:
+				return new Triangles(element, mesh, skin);
+			case PrimitiveType.trifans:
+				return new Trifans(element, mesh, skin);
+			case PrimitiveType.tristrips:
+				return new Tristrips(element, mesh, skin);
+			default:
+				return null;
+			}
+		}
+
+		protected void UpdateSources()
+		{
+			Input input = mInputs.Find(InputSemantic.VERTEX);
+			Input input2 = mInputs.Find(InputSemantic.NORMAL);
+			Input input3 = mInputs.Find(InputSemantic.TEXCOORD);
+			foreach (Polygon mPolygon in mPolygons)
+			{
+				foreach (Vertex vertex in mPolygon.Vertices)
+				{
+					if (input != null)
+					{
+						vertex.Positions[0].Index = input.Source.GetIndex(vertex.Positions[0].Elements);
+						if (vertex.Positions[0].Index == -1)
+						{
+							vertex.Positions[0].Index = input.Source.AddRange(vertex.Positions[0].Elements);
+						}
+						else
+						{
+							vertex.IsDuplicate = true;
+						}
+					}
+					if (input2 != null)
+					{
+						vertex.Normals[0].Index = input2.Source.GetIndex(vertex.Normals[0].Elements);
+						if (vertex.Normals[0].Index == -1)
+						{
+							vertex.Normals[0].Index = input2.Source.AddRange(vertex.Normals[0].Elements);
+						}
+					}
+					if (input3 == null)
+					{
+						continue;
+					}
+					vertex.TextureCoordinates[0].Index = input3.Source.GetIndex(vertex.TextureCoordinates[0].Elements);
+					if (vertex.TextureCoordinates[0].Index == -1)
+					{
+						vertex.TextureCoordinates[0].Index = input3.Source.AddRange(vertex.TextureCoordinates[0].Elements);
+					}
+				}
+			}
+		}
+
+		public void Combine(Primitive prim)
+		{
+			mPolygons.AddRange(prim.Polygons);
+		}
+
+		internal Polygon FindAdjacentPolygon(Polygon polygon0, Edge edge0)
+		{
+			foreach (Polygon mPolygon in mPolygons)
+			{
+				if (mPolygon == null || mPolygon == polygon0)
+				{
+					continue;
+				}
+				for (int i = 0; i < mPolygon.Vertices.Count - 1; i++)
+				{
+					Edge other = new Edge(mPolygon.Vertices[i].Positions[0], mPolygon.Vertices[i + 1].Positions[0]);
+					if (edge0.Equals(other))
+					{
+						return mPolygon;
+					}
+				}
+			}
+			return null;
+		}
+
+		public abstract void Presave();
+	}
+}

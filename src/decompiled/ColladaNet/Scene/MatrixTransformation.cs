@@ -1,0 +1,47 @@
+using System.Xml;
+
+namespace Syvoto.VisualStudio.ColladaNet.Scene
+{
+	public class MatrixTransformation : Transformation
+	{
+		private Matrix mMatrix;
+
+		public Matrix Matrix
+		{
+			get
+			{
+				return mMatrix;
+			}
+			set
+			{
+				mMatrix = value;
+			}
+		}
+
+		public MatrixTransformation(XmlElement element)
+			: base(element)
+		{
+			string[] array = element.InnerText.Split(" ".ToCharArray());
+			if (array.Length != 16)
+			{
+				return;
+			}
+			float[] array2 = new float[16];
+			for (int i = 0; i < 16; i++)
+			{
+				array2[i] = float.Parse(array[i]);
+			}
+			mMatrix = new Matrix(array2);
+		}
+
+		public MatrixTransformation(Node node, Matrix m)
+		{
+			mMatrix = m;
+			mSid = "transform";
+			mXmlElement = node.XmlElement.OwnerDocument.CreateElement("matrix", node.XmlElement.NamespaceURI);
+			node.XmlElement.PrependChild(mXmlElement);
+			mXmlElement.SetAttribute("sid", mSid);
+			mXmlElement.InnerText = m.ToString();
+		}
+	}
+}

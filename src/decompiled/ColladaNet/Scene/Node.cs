@@ -1,0 +1,361 @@
+using Microsoft.DirectX;
+using Microsoft.DirectX.Direct3D;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace Syvoto.VisualStudio.ColladaNet.Scene
+{
+	public class Node
+	{
+		private XmlElement mXmlElement;
+
+		private string mId;
+
+		private string mName;
+
+		private string mSid;
+
+		private NodeType mType;
+
+		private TransformationList mTransformations;
+
+		private Node mParentNode;
+
+		private NodeList mNodes;
+
+		public XmlElement XmlElement
+		{
+			get
+			{
+				return mXmlElement;
+			}
+			set
+			{
+				mXmlElement = value;
+			}
+		}
+
+		public string Id
+		{
+			get
+			{
+				return mId;
+			}
+			set
+			{
+				mId = value;
+			}
+		}
+
+		public string Name
+		{
+			get
+			{
+				return mName;
+			}
+			set
+			{
+				mName = value;
+			}
+		}
+
+		public string Sid
+		{
+			get
+			{
+				return mSid;
+			}
+			set
+			{
+				mSid = value;
+			}
+		}
+
+		public NodeType Type
+		{
+			get
+			{
+				return mType;
+			}
+			set
+			{
+				mType = value;
+			}
+		}
+
+		public bool IsSkeleton
+		{
+			get
+			{
+				return mType == NodeType.JOINT;
+			}
+		}
+
+		public TransformationList Transformations
+		{
+			get
+			{
+				return mTransformations;
+			}
+		}
+
+		public Node ParentNode
+		{
+			get
+			{
+				return mParentNode;
+			}
+			set
+			{
+				mParentNode = value;
+			}
+		}
+
+		public NodeList Nodes
+		{
+			get
+			{
+				return mNodes;
+			}
+			set
+			{
+				mNodes = value;
+			}
+		}
+
+		public Node(XmlElement element, Node parent)
+		{
+			mTransformations = new TransformationList();
+			mNodes = new NodeList();
+			mXmlElement = element;
+			mParentNode = parent;
+			if (element.HasAttribute("id"))
+			{
+				mId = element.Attributes["id"].Value;
+			}
+			if (element.HasAttribute("name"))
+			{
+				mName = element.Attributes["name"].Value;
+			}
+			if (element.HasAttribute("sid"))
+			{
+				mSid = element.Attributes["sid"].Value;
+			}
+			if (element.HasAttribute("type") && string.Compare(element.Attributes["type"].Value, "JOINT", true) == 0)
+			{
+				mType = NodeType.JOINT;
+			}
+			else
+			{
+				mType = NodeType.NODE;
+			}
+			foreach (XmlElement childNode in element.ChildNodes)
+			{
+				if (string.Compare(childNode.Name, "translate", true) == 0)
+				{
+					mTransformations.Add(new TranslationTransformation(childNode));
+				}
+				else if (string.Compare(childNode.Name, "rotate", true) == 0)
+				{
+					mTransformations.Add(new RotationTransformation(childNode));
+				}
+				else if (string.Compare(childNode.Name, "scale", true) == 0)
+				{
+					mTransformations.Add(new ScaleTransformation(childNode));
+				}
+				else if (string.Compare(childNode.Name, "node", true) == 0)
+				{
+					mNodes.Add(new Node(childNode, this));
+				}
+			}
+		}
+
+		public void Presave()
+		{
+			if (mXmlElement != null)
+			{
+				if (mXmlElement.HasAttribute("id"))
+				{
+					mXmlElement.SetAttribute("id", mId);
+				}
+				if (mXmlElement.HasAttribute("sid"))
+				{
+					mXmlElement.SetAttribute("sid", mSid);
+				}
+				if (mXmlElement.HasAttribute("name"))
+				{
+					mXmlElement.SetAttribute("name", mName);
+				}
+			}
+			foreach (Node mNode in mNodes)
+			{
+				mNode.Presave();
+			}
+		}
+
+		public void Preremove()
+		{
+			if (mXmlElement != null)
+			{
+				mXmlElement.ParentNode.RemoveChild(mXmlElement);
+			}
+		}
+
+		public Microsoft.DirectX.Matrix GetTransformationMatrix()
+		{
+			Microsoft.DirectX.Matrix identity = Microsoft.DirectX.Matrix.Identity;
+			foreach (Transformation transformation in Transformations)
+			{
+				if (transformation is TranslationTransformation)
+				{
+					TranslationTransformation translationTransformation = transformation as TranslationTransformation;
+					Microsoft.DirectX.Matrix right = Microsoft.DirectX.Matrix.Translation((float)translationTransformation.X, (float)translationTransformation.Y, (float)translationTransformation.Z);
+					identity = Microsoft.DirectX.Matrix.Multiply(right, identity);
+				}
+				else if (transformation is RotationTransformation)
+				{
+					RotationTransformation rotationTransformation = transformation as RotationTransformation;
+					Vector3 vector0 = new Vector3((float)rotationTransformation.X, (float)rotationTransformation.Y, (float)rotationTransformation.Z);
+					float angle = Microsoft.DirectX.Direct3D.Geometry.DegreeToRadian((float)rotationTransformation.W);
+					Microsoft.DirectX.Matrix right2 = Microsoft.DirectX.Matrix.RotationAxis(vector0, angle);
+					identity = Microsoft.DirectX.Matrix.Multiply(right2, identity);
+				}
+				else if (transformation is ScaleTransformation)
+				{
+					ScaleTransformation scaleTransformation = transformation as ScaleTransformation;
+					Microsoft.DirectX.Matrix right3 = Microsoft.DirectX.Matrix.Scaling((float)scaleTransformation.X, (float)scaleTransformation.Y, (float)scaleTransformation.Z);
+					identity = Microsoft.DirectX.Matrix.Multiply(right3, identity);
+				}
+				else if (transformation is MatrixTransformation)
+				{
+					MatrixTransformation matrixTransformation = transformation as MatrixTransformation;
+					identity = Microsoft.DirectX.Matrix.Multiply(matrixTransformation.Matrix.DXMatrix, identity);
+				}
+			}
+			return identity;
+		}
+
+		public Microsoft.DirectX.Matrix GetWorldTransformationMatrix()
+		{
+			Microsoft.DirectX.Matrix result;
+			Microsoft.DirectX.Matrix matrix = GetTransformationMatrix();
+			Microsoft.DirectX.Matrix matrix2 = Microsoft.DirectX.Matrix.Identity;
+			if (ParentNode != null)
+			{
+				matrix2 = ParentNode.GetWorldTransformationMatrix();
+			}
+			result = matrix * matrix2;
+			return result;
+		}
+
+		public Vector3 GetTranslation()
+		{
+			Vector3 empty = Vector3.Empty;
+			foreach (Transformation transformation in Transformations)
+			{
+				if (transformation is TranslationTransformation)
+				{
+					TranslationTransformation translationTransformation = transformation as TranslationTransformation;
+					empty.Add(new Vector3((float)translationTransformation.X, (float)translationTransformation.Y, (float)translationTransformation.Z));
+					continue;
+				}
+				if (transformation is MatrixTransformation)
+				{
+					MatrixTransformation matrixTransformation = transformation as MatrixTransformation;
+					empty.Add(matrixTransformation.Matrix.GetTranslation());
+				}
+			}
+			return empty;
+		}
+
+		public Vector3 GetRotation()
+		{
+			Vector3 empty = Vector3.Empty;
+			foreach (Transformation transformation in Transformations)
+			{
+				if (transformation is RotationTransformation)
+				{
+					RotationTransformation rotationTransformation = transformation as RotationTransformation;
+					empty.Add(new Vector3((float)rotationTransformation.X, (float)rotationTransformation.Y, (float)rotationTransformation.Z));
+					continue;
+				}
+				if (transformation is MatrixTransformation)
+				{
+					MatrixTransformation matrixTransformation = transformation as MatrixTransformation;
+					empty.Add(matrixTransformation.Matrix.GetRotation());
+				}
+			}
+			return empty;
+		}
+
+		public Vector3 GetScale()
+		{
+			Vector3 result = new Vector3(1f, 1f, 1f);
+			foreach (Transformation transformation in Transformations)
+			{
+				if (transformation is ScaleTransformation)
+				{
+					ScaleTransformation scaleTransformation = transformation as ScaleTransformation;
+					result.X *= (float)scaleTransformation.X;
+					result.Y *= (float)scaleTransformation.Y;
+					result.Z *= (float)scaleTransformation.Z;
+				}
+				else if (transformation is MatrixTransformation)
+				{
+					MatrixTransformation matrixTransformation = transformation as MatrixTransformation;
+					Vector3 scale = matrixTransformation.Matrix.GetScale();
+					result.X *= scale.X;
+					result.Y *= scale.Y;
+					result.Z *= scale.Z;
+				}
+			}
+			return result;
+		}
+
+		public Microsoft.DirectX.Matrix GetRotationMatrix()
+		{
+			Microsoft.DirectX.Matrix identity = Microsoft.DirectX.Matrix.Identity;
+			foreach (Transformation transformation in Transformations)
+			{
+				if (transformation is RotationTransformation)
+				{
+					RotationTransformation rotationTransformation = transformation as RotationTransformation;
+					Vector3 vector0 = new Vector3((float)rotationTransformation.X, (float)rotationTransformation.Y, (float)rotationTransformation.Z);
+					float angle = Microsoft.DirectX.Direct3D.Geometry.DegreeToRadian((float)rotationTransformation.W);
+					Microsoft.DirectX.Matrix right = Microsoft.DirectX.Matrix.RotationAxis(vector0, angle);
+					identity = Microsoft.DirectX.Matrix.Multiply(right, identity);
+				}
+			}
+			return identity;
+		}
+
+		public void SubsumeTree(Node secondTree, Dictionary<string, string> nameMap)
+		{
+			foreach (Node mNode in secondTree.Nodes)
+			{
+				secondTree.XmlElement.RemoveChild(mNode.XmlElement);
+				Node node = mNodes.Find(mNode.Name);
+				if (node != null)
+				{
+					nameMap[mNode.Id] = node.Id;
+					node.SubsumeTree(mNode, nameMap);
+					continue;
+				}
+				mNodes.Add(mNode);
+				mXmlElement.AppendChild(mNode.XmlElement);
+			}
+		}
+
+		public bool IsSubnodeOf(Node root)
+		{
+			for (Node node = this; node != null; node = node.ParentNode)
+			{
+				if (node == root)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+	}
+}
