@@ -163,6 +163,10 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene
 				{
 					mTransformations.Add(new ScaleTransformation(childNode));
 				}
+				else if (string.Compare(childNode.Name, "matrix", true) == 0)
+				{
+					mTransformations.Add(new MatrixTransformation(childNode));
+				}
 				else if (string.Compare(childNode.Name, "node", true) == 0)
 				{
 					mNodes.Add(new Node(childNode, this));
