@@ -26,7 +26,16 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
         /// Occurs just before the document is saved to a file.
         /// </summary>
         public override void Presave() {
-            throw new Exception("The method or operation is not implemented.");
+            PresavePolygons();
+        }
+
+
+        /// <summary>
+        /// The indices in a fan of the vertices of the triangle that ends at its i-th vertex:
+        /// the first vertex with the pair before i.
+        /// </summary>
+        protected override int[] GetTriangle(int i) {
+            return new int[] { 0, i - 1, i };
         }
         #endregion
     }

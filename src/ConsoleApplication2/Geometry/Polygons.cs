@@ -39,59 +39,9 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
             }
         }
 
-        private void UpdateArrays()
-        {
-            foreach (Polygon polygon in mPolygons)
-            {
-                List<int> array;
-                array = new List<int>();
-                foreach (Vertex vertex in polygon.Vertices)
-                {
-                    if (vertex.Positions.Count > 0
-                      && vertex.Positions[0].Index != -1)
-                        array.Add(vertex.Positions[0].Index);
-                    if (vertex.Normals.Count > 0
-                      && vertex.Normals[0].Index != -1)
-                        array.Add(vertex.Normals[0].Index);
-                    if (vertex.TextureCoordinates.Count > 0
-                      && vertex.TextureCoordinates[0].Index != -1)
-                        array.Add(vertex.TextureCoordinates[0].Index);
-                }
-                mP.Add(array);
-            }
-        }
-
         public override void Presave()
         {
-            foreach (XmlElement element in mPElements)
-            {
-                element.ParentNode.RemoveChild(element);
-            }
-            mPElements.Clear();
-            mP.Clear();
-
-            UpdateSources();
-            UpdateArrays();
-
-            mPrimitiveElement.SetAttribute("count", mP.Count.ToString());
-            XmlElement pelement;
-
-            foreach (List<int> values in mP)
-            {
-                StringBuilder builder = new StringBuilder();
-
-                foreach (int value in values)
-                {
-                    builder.Append(value.ToString() + " ");
-                }
-
-                pelement = mPrimitiveElement.OwnerDocument.CreateElement(
-                    "p",
-                    mPrimitiveElement.NamespaceURI);
-                pelement.InnerText = builder.ToString().Trim();
-                mPrimitiveElement.AppendChild(pelement);
-                mPElements.Add(pelement);
-            }
+            PresavePolygons();
         }
 
         public override Triangles Triangulate()

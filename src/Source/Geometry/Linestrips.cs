@@ -8,9 +8,9 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
     public class Linestrips : LinePrimitive {
         public Linestrips(XmlElement element, Mesh mesh, Skin skin)
             : base(element, mesh) {
-            Polygon polygon = new Polygon();
             for (int j = 0; j < mCount; j++) {
-                for (int k = 0; k < (mP[j].Count / mCount); k++) {
+                Polygon polygon = new Polygon();
+                for (int k = 0; k < (mP[j].Count / mInputs.Size); k++) {
                     List<object> values = new List<object>();
                     for (int i = 0; i < mInputs.Count; i++) {
                         int index = mP[j][mInputs.Size * k + mInputs[i].Offset];
@@ -23,12 +23,12 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
                     }
                     polygon.Vertices.Add(new Vertex(values));
                 }
+                mPolygons.Add(polygon);
             }
-            mPolygons.Add(polygon);
         }
 
         public override void Presave() {
-            throw new Exception("The method or operation is not implemented.");
+            PresavePolygons();
         }
     }
 }

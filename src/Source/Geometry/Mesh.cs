@@ -118,6 +118,17 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
         }
 
         public int RemoveOccludedPolygons(System.Collections.Generic.List<Geometry> occludingGeometries, bool bUseFaceNormals, bool bUseVertexNormals, UIUpdate.UIUpdateEvent UIupdate) {
+            return RemovePolygons(occludingGeometries, bUseFaceNormals, bUseVertexNormals, UIupdate, true);
+        }
+
+        public int RemoveNonOccludedPolygons(System.Collections.Generic.List<Geometry> occludingGeometries, bool bUseFaceNormals, bool bUseVertexNormals, UIUpdate.UIUpdateEvent UIupdate) {
+            return RemovePolygons(occludingGeometries, bUseFaceNormals, bUseVertexNormals, UIupdate, false);
+        }
+
+        /// <summary>
+        /// Removes the polygons that the occluding geometries' polygons of the same bones occlude, or those they don't.
+        /// </summary>
+        private int RemovePolygons(System.Collections.Generic.List<Geometry> occludingGeometries, bool bUseFaceNormals, bool bUseVertexNormals, UIUpdate.UIUpdateEvent UIupdate, bool bOccluded) {
             int num = 0;
             int totalNum = this.PolygonCount;
             int removed = 0;
@@ -178,7 +189,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
                     if (UIupdate != null) {
                         UIupdate(String.Format("{0} : {1}% - {2} polygons removed...", primitive, num * 100 / totalNum, removed), true);
                     }
-                    if (this.IsOccluded(polygon, potentialOccluders, bUseFaceNormals, bUseVertexNormals)) {
+                    if (this.IsOccluded(polygon, potentialOccluders, bUseFaceNormals, bUseVertexNormals) == bOccluded) {
                         primitive.Polygons.RemoveAt(i);
                         removed++;
                     } else {
@@ -186,11 +197,6 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
                     }
                 }
             }
-            return removed;
-        }
-
-        public int RemoveNonOccludedPolygons(System.Collections.Generic.List<Geometry> occludingGeometries, bool bUseFaceNormals, bool bUseVertexNormals, UIUpdate.UIUpdateEvent UIupdate) {
-            int removed = 0;
             return removed;
         }
 

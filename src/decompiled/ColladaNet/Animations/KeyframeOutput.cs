@@ -13,10 +13,10 @@ namespace Syvoto.VisualStudio.ColladaNet.Animations
 			{
 				return new KeyframeFloatOutput((float)output);
 			}
-			if (output is List<float>)
+			if (output is List<object>)
 			{
-				List<float> list = output as List<float>;
-				return new KeyframeVectorOutput(list[0], list[1], list[2]);
+				List<object> list = output as List<object>;
+				return new KeyframeVectorOutput((float)list[0], (float)list[1], (float)list[2]);
 			}
 			if (output is Vector3)
 			{

@@ -2,6 +2,7 @@ using Syvoto.VisualStudio.ColladaNet.Materials;
 using Syvoto.VisualStudio.ColladaNet.Skinning;
 using System;
 using System.Collections.Generic;
+using System.Text;
 using System.Xml;
 
 namespace Syvoto.VisualStudio.ColladaNet.Geometry
@@ -188,9 +189,9 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 				{
 					continue;
 				}
-				for (int i = 0; i < mPolygon.Vertices.Count - 1; i++)
+				for (int i = 0; i < mPolygon.Vertices.Count; i++)
 				{
-					Edge other = new Edge(mPolygon.Vertices[i].Positions[0], mPolygon.Vertices[i + 1].Positions[0]);
+					Edge other = new Edge(mPolygon.Vertices[i].Positions[0], mPolygon.Vertices[(i + 1) % mPolygon.Vertices.Count].Positions[0]);
 					if (edge0.Equals(other))
 					{
 						return mPolygon;
@@ -201,5 +202,63 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 		}
 
 		public abstract void Presave();
+
+		private void UpdatePolygonArrays()
+		{
+			foreach (Polygon polygon in mPolygons)
+			{
+				List<int> array;
+				array = new List<int>();
+				foreach (Vertex vertex in polygon.Vertices)
+				{
+					if (vertex.Positions.Count > 0
+						&& vertex.Positions[0].Index != -1)
+						array.Add(vertex.Positions[0].Index);
+					if (vertex.Normals.Count > 0
+						&& vertex.Normals[0].Index != -1)
+						array.Add(vertex.Normals[0].Index);
+					if (vertex.TextureCoordinates.Count > 0
+						&& vertex.TextureCoordinates[0].Index != -1)
+						array.Add(vertex.TextureCoordinates[0].Index);
+				}
+				mP.Add(array);
+			}
+		}
+
+		/// <summary>
+		/// Writes the polygons back, one p element each.
+		/// </summary>
+		protected void PresavePolygons()
+		{
+			foreach (XmlElement element in mPElements)
+			{
+				element.ParentNode.RemoveChild(element);
+			}
+			mPElements.Clear();
+			mP.Clear();
+
+			UpdateSources();
+			UpdatePolygonArrays();
+
+			mPrimitiveElement.SetAttribute("count", mP.Count.ToString());
+			XmlElement pelement;
+
+			foreach (List<int> values in mP)
+			{
+				StringBuilder builder = new StringBuilder();
+
+				foreach (int value in values)
+				{
+					builder.Append(value.ToString() + " ");
+				}
+
+				pelement = mPrimitiveElement.OwnerDocument.CreateElement(
+					"p",
+					mPrimitiveElement.NamespaceURI);
+				pelement.InnerText = builder.ToString().Trim();
+				mPrimitiveElement.AppendChild(pelement);
+				mPElements.Add(pelement);
+			}
+		}
 	}
 }

@@ -9,10 +9,10 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 		public Tristrips(XmlElement element, Mesh mesh, Skin skin)
 			: base(element, mesh)
 		{
-			Polygon polygon = new Polygon();
 			for (int i = 0; i < mCount; i++)
 			{
-				for (int j = 0; j < mP[i].Count / mCount; j++)
+				Polygon polygon = new Polygon();
+				for (int j = 0; j < mP[i].Count / mInputs.Size; j++)
 				{
 					List<object> list = new List<object>();
 					int num = 0;
@@ -28,22 +28,48 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 							}
 						}
 						num++;
-						j++;
 					}
 					polygon.Vertices.Add(new Vertex(list));
 				}
+				mPolygons.Add(polygon);
 			}
-			mPolygons.Add(polygon);
 		}
 
 		public override void Presave()
 		{
-			throw new System.Exception("The method or operation is not implemented.");
+			PresavePolygons();
 		}
 
 		public override Triangles Triangulate()
 		{
-			throw new System.Exception("The method or operation is not implemented.");
+			Triangles triangles = new Triangles(mPrimitiveElement, mInputs);
+			triangles.Material = Material;
+			foreach (Polygon polygon in mPolygons)
+			{
+				for (int i = 2; i < polygon.Vertices.Count; i++)
+				{
+					Polygon triangle = new Polygon();
+					foreach (int index in GetTriangle(i))
+					{
+						triangle.Vertices.Add(new Vertex(polygon.Vertices[index]));
+					}
+					triangles.Polygons.Add(triangle);
+				}
+			}
+			return triangles;
+		}
+
+		/// <summary>
+		/// The indices in a strip of the vertices of the triangle that ends at its i-th vertex;
+		/// every second triangle is turned to keep the strip's winding.
+		/// </summary>
+		protected virtual int[] GetTriangle(int i)
+		{
+			if (i % 2 == 0)
+			{
+				return new int[] { i - 2, i - 1, i };
+			}
+			return new int[] { i - 1, i - 2, i };
 		}
 	}
 }
