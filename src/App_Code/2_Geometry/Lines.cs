@@ -19,9 +19,8 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
         /// <param name="mesh">The Mesh instance.</param>
         public Lines(XmlElement element, Mesh mesh, Skin skin) :
          base(element, mesh) {
-            Polygon polygon = new Polygon();
-
             for (int i = 0; i < mCount; i++) {
+                Polygon polygon = new Polygon();
                 for (int j = 0; j < 2; j++) {
                     List<object> vertexParams = new List<object>();
 
@@ -40,8 +39,8 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
                     }
                     polygon.Vertices.Add(new Vertex(vertexParams));
                 }
+                mPolygons.Add(polygon);
             }
-            mPolygons.Add(polygon);
         }
         #endregion
 
