@@ -18,11 +18,6 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects
 		#endregion
 
 		#region Public properties
-		public Profile Profile
-		{
-			get { return mProfile; }
-		}
-
 		public override ParameterContainer Parent
 		{
 			get { return mProfile; }

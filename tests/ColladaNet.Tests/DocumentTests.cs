@@ -36,6 +36,16 @@ namespace ColladaNet.Tests
 				+ "<instance_material symbol=\"m\" target=\"#mat-tex\"/></technique_common></bind_material></instance_controller></node>" ),
 		};
 
+		/// <summary>
+		/// The image file of the textured material, reached through effect, profile, technique, sampler and surface.
+		/// </summary>
+		static string TextureFile( ColladaDocument document )
+		{
+			Profile profile = document.Materials.Find( "mat-tex" ).Effect.Profiles.Single();
+			Assert.Equal( ProfileType.COMMON, profile.ProfileType );
+			return ( ( TextureInput )( ( Lambert )profile.Techniques.Single() ).Diffuse ).Sampler.Surface.Image.Filename;
+		}
+
 		[Fact]
 		public void LoadJoinsEveryPart()
 		{
@@ -43,9 +53,7 @@ namespace ColladaNet.Tests
 
 			Assert.Equal( 45f, document.Cameras.Single().Lens.YFov );
 
-			Lambert phong = ( Lambert )document.Materials.Find( "mat-tex" ).Effect.Profiles.Single().Techniques.Single();
-			Assert.Equal( ProfileType.COMMON, phong.Profile.ProfileType );
-			Assert.Equal( "file:///tex/skin.png", ( ( TextureInput )phong.Diffuse ).Sampler.Surface.Image.Filename );
+			Assert.Equal( "file:///tex/skin.png", TextureFile( document ) );
 			ColorInput colour = ( ColorInput )( ( Lambert )document.Effects.Find( "#fx-col" ).Profiles[ 0 ].Techniques[ 0 ] ).Diffuse;
 			Assert.Equal( new[] { 0.8f, 0.4f, 0.2f, 1f }, new[] { colour.Red, colour.Green, colour.Blue, colour.Alpha } );
 
@@ -76,7 +84,7 @@ namespace ColladaNet.Tests
 			Assert.False( document.IsDirty );
 			ColladaDocument saved = new ColladaDocument( document.Filename );
 			Assert.Equal( Dae.Describe( document ), Dae.Describe( saved ) );
-			Assert.Equal( "file:///tex/other.png", saved.Images[ 0 ].Filename );
+			Assert.Equal( "file:///tex/other.png", TextureFile( saved ) );
 			Assert.NotNull( saved.VisualScenes[ 0 ].Nodes.Find( "quad-node" ) );
 			Assert.Equal( 5, saved.Geometries[ 0 ].Meshes[ 0 ].Sources.Find( "box-pos" ).ItemCount );
 			Assert.Equal( 5, saved.Controllers[ 0 ].Skin.VertexWeights.Vertices.Count );
