@@ -23,14 +23,6 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
 
         #region Methods
         /// <summary>
-        /// Occurs just before the document is saved to a file.
-        /// </summary>
-        public override void Presave() {
-            PresavePolygons();
-        }
-
-
-        /// <summary>
         /// The indices in a fan of the vertices of the triangle that ends at its i-th vertex:
         /// the first vertex with the pair before i.
         /// </summary>

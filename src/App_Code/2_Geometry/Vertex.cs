@@ -219,29 +219,6 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
                 temp.Append(p.ToString() + " ");
             mPElements[0].InnerText = temp.ToString().Trim();
         }
-
-
-        /// <summary>
-        /// Converts the <see cref="T:Polylist"/> instance to a 
-        /// <see cref="T:Triangles"/> implementation.
-        /// </summary>
-        /// <returns>A <see cref="T:Triangles"/> instance.</returns>
-        public override Triangles Triangulate() {
-            Triangles triangles = new Triangles(mPrimitiveElement, mInputs);
-            triangles.Material = Material;
-
-            foreach (Polygon polygon in mPolygons) {
-                for (int i = 0; i < polygon.Vertices.Count - 2; i++) {
-                    Polygon p = new Polygon();
-                    p.Vertices.Add(new Vertex(polygon.Vertices[0]));
-                    p.Vertices.Add(new Vertex(polygon.Vertices[i + 1]));
-                    p.Vertices.Add(new Vertex(polygon.Vertices[i + 2]));
-                    triangles.Polygons.Add(p);
-                }
-            }
-
-            return triangles;
-        }
         #endregion
     }
 }

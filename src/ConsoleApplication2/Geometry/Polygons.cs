@@ -43,25 +43,5 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
         {
             PresavePolygons();
         }
-
-        public override Triangles Triangulate()
-        {
-            Triangles triangles;
-
-            triangles = new Triangles(mPrimitiveElement, mInputs);
-            triangles.Material = Material;
-            foreach (Polygon polygon in mPolygons)
-            {
-                for (int i = 0; i < polygon.Vertices.Count - 2; i++)
-                {
-                    Polygon triangle = new Polygon();
-                    triangle.Vertices.Add(new Vertex(polygon.Vertices[0]));
-                    triangle.Vertices.Add(new Vertex(polygon.Vertices[i + 1]));
-                    triangle.Vertices.Add(new Vertex(polygon.Vertices[i + 2]));
-                    triangles.Polygons.Add(triangle);
-                }
-            }
-            return triangles;
-        }
     }
 }

@@ -40,30 +40,11 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 			PresavePolygons();
 		}
 
-		public override Triangles Triangulate()
-		{
-			Triangles triangles = new Triangles(mPrimitiveElement, mInputs);
-			triangles.Material = Material;
-			foreach (Polygon polygon in mPolygons)
-			{
-				for (int i = 2; i < polygon.Vertices.Count; i++)
-				{
-					Polygon triangle = new Polygon();
-					foreach (int index in GetTriangle(i))
-					{
-						triangle.Vertices.Add(new Vertex(polygon.Vertices[index]));
-					}
-					triangles.Polygons.Add(triangle);
-				}
-			}
-			return triangles;
-		}
-
 		/// <summary>
 		/// The indices in a strip of the vertices of the triangle that ends at its i-th vertex;
 		/// every second triangle is turned to keep the strip's winding.
 		/// </summary>
-		protected virtual int[] GetTriangle(int i)
+		protected override int[] GetTriangle(int i)
 		{
 			if (i % 2 == 0)
 			{
