@@ -22,6 +22,7 @@ namespace Syvoto.VisualStudio.ColladaNet
 			catch ( Exception e )
 			{
 				Console.WriteLine( e.Message );
+				throw;
 			}
 
 			XmlElement geometryLibraryElement = null;

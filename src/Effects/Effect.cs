@@ -18,7 +18,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects
 
 			ReadParameters();
 
-			foreach ( XmlElement child in element.ChildNodes )
+			foreach ( XmlElement child in element.SelectNodes( "*" ) )
 			{
 				if ( child.Name.StartsWith( "profile", StringComparison.CurrentCultureIgnoreCase ) )
 					mProfiles.Add( new Profile( child, this ) );

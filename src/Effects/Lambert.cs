@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Syvoto.VisualStudio.ColladaNet.Effects
 {
@@ -12,20 +13,20 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects
 		{
 			if ( element.HasChildNodes )
 			{
-				XmlElement lambertElement = element.ChildNodes[ 0 ] as XmlElement;
+				XmlElement lambertElement = element.SelectSingleNode( "*" ) as XmlElement;
 
 				if ( null != lambertElement )
 				{
-					foreach ( XmlElement xmlElement in lambertElement.ChildNodes )
+					foreach ( XmlElement xmlElement in lambertElement.SelectNodes( "*" ) )
 					{
 						if ( String.Compare( xmlElement.Name, "ambient", true ) == 0 )
-							mAmbient = new ColorInput( xmlElement.ChildNodes[ 0 ] as XmlElement );
+							mAmbient = new ColorInput( xmlElement.SelectSingleNode( "*" ) as XmlElement );
 						else if ( String.Compare( xmlElement.Name, "diffuse", true ) == 0 )
-							mDiffuse = ChannelInput.Create( xmlElement.ChildNodes[ 0 ] as XmlElement, this );
+							mDiffuse = ChannelInput.Create( xmlElement.SelectSingleNode( "*" ) as XmlElement, this );
 						else if ( String.Compare( xmlElement.Name, "transparent", true ) == 0 )
-							mTransparent = ChannelInput.Create( xmlElement.ChildNodes[ 0 ] as XmlElement, this );
+							mTransparent = ChannelInput.Create( xmlElement.SelectSingleNode( "*" ) as XmlElement, this );
 						else if ( String.Compare( xmlElement.Name, "transparency", true ) == 0 )
-							mTransparency = float.Parse( xmlElement.InnerText );
+							mTransparency = float.Parse( xmlElement.InnerText, CultureInfo.InvariantCulture );
 					}
 				}
 			}

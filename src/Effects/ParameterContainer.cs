@@ -53,12 +53,12 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects
 		/// </summary>
 		protected void ReadParameters()
 		{
-			foreach ( XmlElement child in mXmlElement.ChildNodes )
+			foreach ( XmlElement child in mXmlElement.SelectNodes( "*" ) )
 			{
-				if ( String.Compare( child.Name, "newparam", true ) != 0 || !child.HasChildNodes )
+				if ( String.Compare( child.Name, "newparam", true ) != 0 || null == child.SelectSingleNode( "*" ) )
 					continue;
 
-				string type = child.ChildNodes[ 0 ].Name;
+				string type = child.SelectSingleNode( "*" ).Name;
 
 				if ( String.Compare( type, "surface", true ) == 0 )
 					mParameters.Add( new Surface( child, this ) );

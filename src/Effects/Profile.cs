@@ -28,6 +28,14 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects
 				case "profile_GLES":
 					mProfileType = ProfileType.GLES;
 					break;
+
+				case "profile_HLSL":
+					mProfileType = ProfileType.HLSL;
+					break;
+
+				case "profile_GLES2":
+					mProfileType = ProfileType.GLES_20;
+					break;
 			}
 
 			if ( element.HasAttribute( "platform" ) )
@@ -35,9 +43,10 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects
 
 			ReadParameters();
 
-			foreach ( XmlElement techniqueElement in element.GetElementsByTagName( "technique" ) )
+			foreach ( XmlElement techniqueElement in element.SelectNodes( "*" ) )
 			{
-				mTechniques.Add( Technique.Create( techniqueElement, this ) );
+				if ( techniqueElement.Name == "technique" )
+					mTechniques.Add( Technique.Create( techniqueElement, this ) );
 			}
 		}
 		#endregion

@@ -30,9 +30,9 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects
 		/// </summary>
 		public static Technique Create( XmlElement element, Profile profile )
 		{
-			if ( element.HasChildNodes )
+			if ( null != element.SelectSingleNode( "*" ) )
 			{
-				switch ( element.ChildNodes[ 0 ].Name.ToLower() )
+				switch ( element.SelectSingleNode( "*" ).Name.ToLower() )
 				{
 					case "lambert":
 					case "phong":

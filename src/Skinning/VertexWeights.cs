@@ -16,7 +16,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Skinning
 		{
 			mXmlElement = element;
 
-			foreach ( XmlElement child in element.ChildNodes )
+			foreach ( XmlElement child in element.SelectNodes( "*" ) )
 			{
 				if ( child.Name == "input" )
 					mInputs.Add( new Input( child, skin.Sources.Find( child.Attributes[ "source" ].Value ) ) );

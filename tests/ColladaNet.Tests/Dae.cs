@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Syvoto.VisualStudio.ColladaNet;
 using Syvoto.VisualStudio.ColladaNet.Geometry;
 using Syvoto.VisualStudio.ColladaNet.Skinning;
@@ -31,6 +33,33 @@ namespace ColladaNet.Tests
 			string path = Write();
 			document.SaveAs( path );
 			return new ColladaDocument( path );
+		}
+
+		/// <summary>
+		/// The libraries with a comment before the first child of every element that holds elements.
+		/// </summary>
+		public static string[] Commented( string[] libraries )
+		{
+			return libraries.Select( l => Regex.Replace( l, "(<[^/!][^>]*[^/]>)(?=<)", "$1<!-- c -->" ) ).ToArray();
+		}
+
+		/// <summary>
+		/// Runs an action under a culture that writes decimals with a comma and groups digits with a point.
+		/// </summary>
+		public static void InCommaCulture( Action action )
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture, comma = ( CultureInfo )CultureInfo.InvariantCulture.Clone();
+			comma.NumberFormat.NumberDecimalSeparator = ",";
+			comma.NumberFormat.NumberGroupSeparator = ".";
+			CultureInfo.CurrentCulture = comma;
+			try
+			{
+				action();
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		public static string Floats( string id, int stride, string values )

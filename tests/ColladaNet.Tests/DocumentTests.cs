@@ -19,16 +19,19 @@ namespace ColladaNet.Tests
 			"<library_effects><effect id=\"fx-tex\"><profile_COMMON>"
 				+ "<newparam sid=\"surf\"><surface type=\"2D\"><init_from>img</init_from></surface></newparam>"
 				+ "<newparam sid=\"samp\"><sampler2D><source>surf</source></sampler2D></newparam>"
-				+ "<technique sid=\"t\"><phong><diffuse><texture texture=\"samp\" texcoord=\"uv\"/></diffuse></phong></technique></profile_COMMON></effect>"
-				+ "<effect id=\"fx-col\"><profile_COMMON><technique sid=\"t\"><lambert><diffuse><color>0.8 0.4 0.2 1</color></diffuse></lambert></technique>"
+				+ "<technique sid=\"t\"><phong><diffuse><texture texture=\"samp\" texcoord=\"uv\"/></diffuse></phong>"
+				+ "<extra><technique profile=\"other\"><bump/></technique></extra></technique></profile_COMMON></effect>"
+				+ "<effect id=\"fx-col\"><profile_COMMON><technique sid=\"t\"><lambert><diffuse><color>0.8 0.4 0.2 1</color></diffuse>"
+				+ "<transparency><float>0.5</float></transparency></lambert></technique>"
 				+ "</profile_COMMON></effect></library_effects>",
 			"<library_materials><material id=\"mat-tex\"><instance_effect url=\"#fx-tex\"/></material>"
 				+ "<material id=\"mat-col\"><instance_effect url=\"#fx-col\"/></material></library_materials>",
 			Dae.Skin( "box", "root arm", "1 0.5", "1 2 2 1", "0 0 0 1 1 1 0 1 1 1 1 0" ),
 			Dae.Geometry( "box", "0 0 0 1 0 0 1 1 0 0 1 0", "0 0 1",
-				Dae.Floats( "box-uv", 2, "0 0 1 0 1 1 0 1" ),
+				Dae.Floats( "box-uv", 2, "0 0 1 0 1 1 0 1" ), Dae.Floats( "box-uv2", 2, "0.5 0.5 1 0.5 1 1 0.5 1" ),
 				"<polylist material=\"m\" count=\"2\"><input semantic=\"VERTEX\" source=\"#box-vtx\" offset=\"0\"/><input semantic=\"NORMAL\" source=\"#box-nrm\" offset=\"1\"/>"
-				+ "<input semantic=\"TEXCOORD\" source=\"#box-uv\" offset=\"2\"/><vcount>3 3</vcount><p>0 0 0 1 0 1 2 0 2 0 0 0 2 0 2 3 0 3</p></polylist>" ),
+				+ "<input semantic=\"TEXCOORD\" source=\"#box-uv\" offset=\"2\"/><input semantic=\"TEXCOORD\" source=\"#box-uv2\" offset=\"3\" set=\"1\"/>"
+				+ "<vcount>3 3</vcount><p>0 0 0 3 1 0 1 2 2 0 2 1 0 0 0 3 2 0 2 1 3 0 3 0</p></polylist>" ),
 			Dae.Animation( "arm-rot", "arm/rotateZ.ANGLE", "0 1", 1, "0 90" ),
 			Dae.Scene( "<node id=\"skel\" name=\"skel\"><node id=\"root\" name=\"root\" type=\"JOINT\"><translate>1 2 3</translate>"
 				+ "<node id=\"arm\" name=\"arm\" type=\"JOINT\"><rotate>0 0 1 90</rotate><scale>2 2 2</scale><matrix>1 0 0 4 0 1 0 5 0 0 1 6 0 0 0 1</matrix></node></node></node>"
@@ -49,19 +52,25 @@ namespace ColladaNet.Tests
 		[Fact]
 		public void LoadJoinsEveryPart()
 		{
-			ColladaDocument document = Dae.Load( Full );
+			ColladaDocument document = null;
+			Dae.InCommaCulture( () => document = Dae.Load( Dae.Commented( Full ) ) );
+			Assert.Throws<System.Xml.XmlException>( () => new ColladaDocument( Dae.Write( "<library_geometries>" ) ) );
 
 			Assert.Equal( 45f, document.Cameras.Single().Lens.YFov );
+			Assert.Equal( 1.5f, document.Cameras.Single().Lens.AspectRatio );
 
 			Assert.Equal( "file:///tex/skin.png", TextureFile( document ) );
-			ColorInput colour = ( ColorInput )( ( Lambert )document.Effects.Find( "#fx-col" ).Profiles[ 0 ].Techniques[ 0 ] ).Diffuse;
+			Lambert lambert = ( Lambert )document.Effects.Find( "#fx-col" ).Profiles[ 0 ].Techniques[ 0 ];
+			ColorInput colour = ( ColorInput )lambert.Diffuse;
+			Assert.Equal( 0.5f, lambert.Transparency );
 			Assert.Equal( new[] { 0.8f, 0.4f, 0.2f, 1f }, new[] { colour.Red, colour.Green, colour.Blue, colour.Alpha } );
 
 			Assert.Same( document.Controllers.Single(), document.ControllerInstances.Single().Controller );
 			Primitive polylist = document.Geometries.Find( "box" ).Meshes.Single().Primitives.Single();
 			Assert.Same( document.Materials.Find( "mat-tex" ), polylist.Material );
 			Assert.Same( polylist.Material, document.MaterialInstances.Find( "m" ).Target );
-			Assert.Equal( "(<0, 0, 0> n<0, 0, 1> uv<0, 0> root=1) (<1, 0, 0> n<0, 0, 1> uv<1, 0> root=0.5 arm=0.5) (<1, 1, 0> n<0, 0, 1> uv<1, 1> root=0.5 arm=0.5)",
+			Assert.Equal( "(<0, 0, 0> n<0, 0, 1> uv<0, 0> uv<0.5, 1> root=1) (<1, 0, 0> n<0, 0, 1> uv<1, 0> uv<1, 1> root=0.5 arm=0.5) "
+				+ "(<1, 1, 0> n<0, 0, 1> uv<1, 1> uv<1, 0.5> root=0.5 arm=0.5)",
 				string.Join( " ", polylist.Polygons[ 0 ].Vertices.Select( Dae.Describe ) ) );
 
 			Syvoto.VisualStudio.ColladaNet.Scene.Node arm = document.VisualScenes.Single().Nodes.Find( "arm" );
@@ -79,10 +88,14 @@ namespace ColladaNet.Tests
 			document.Geometries[ 0 ].Meshes[ 0 ].Primitives[ 0 ].Polygons[ 0 ].Vertices[ 0 ].Positions[ 0 ].X = 9;
 			document.IsDirty = true;
 
-			document.Save();
+			ColladaDocument saved = null;
+			Dae.InCommaCulture( () =>
+			{
+				document.Save();
+				saved = new ColladaDocument( document.Filename );
+			} );
 
 			Assert.False( document.IsDirty );
-			ColladaDocument saved = new ColladaDocument( document.Filename );
 			Assert.Equal( Dae.Describe( document ), Dae.Describe( saved ) );
 			Assert.Equal( "file:///tex/other.png", TextureFile( saved ) );
 			Assert.NotNull( saved.VisualScenes[ 0 ].Nodes.Find( "quad-node" ) );

@@ -1,3 +1,4 @@
+using System.Linq;
 using Syvoto.VisualStudio.ColladaNet;
 using Syvoto.VisualStudio.ColladaNet.Scene;
 using Xunit;
@@ -41,6 +42,21 @@ namespace ColladaNet.Tests
 			Assert.Equal( new DX.Vector3( 2, 2, 2 ), arm.GetScale() );
 			Assert.True( arm.IsSubnodeOf( root ) );
 			Assert.False( root.IsSubnodeOf( arm ) );
+
+			// Decimals under a comma culture, values apart by several spaces, tabs or line breaks
+			Node node = null;
+			Transformation[] written = null;
+			Dae.InCommaCulture( () =>
+			{
+				node = Dae.Load( Dae.Scene( "<node id=\"n\"><translate>0.5  1.5\n2.5</translate><rotate>0 0\t1 22.5</rotate><scale> 0.5 0.25\n2</scale>"
+					+ "<matrix>1 0 0 0.5\n0 1 0 0\n0 0 1 0\n0 0 0 1</matrix></node>" ) ).VisualScenes[ 0 ].Nodes[ 0 ];
+				written = new Transformation[] { new TranslationTransformation( node, 0.5f, 1, 2 ), new RotationTransformation( node, 0, 0, 1, 22.5f ),
+					new MatrixTransformation( node, new Matrix( new float[] { 1, 0, 0, 0.5f, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 } ) ) };
+			} );
+			Assert.Equal( new DX.Vector3( 1, 1.5f, 2.5f ), node.GetTranslation() );
+			Assert.Equal( 22.5f, ( ( RotationTransformation )node.Transformations[ 1 ] ).W );
+			Assert.Equal( new DX.Vector3( 0.5f, 0.25f, 2 ), node.GetScale() );
+			Assert.Equal( new[] { "0.5 1 2", "0 0 1 22.5", "1 0 0 0.5 0 1 0 0 0 0 1 0 0 0 0 1" }, written.Select( t => t.XmlElement.InnerText ) );
 		}
 
 		[Fact]
@@ -53,6 +69,9 @@ namespace ColladaNet.Tests
 			Assert.Equal( new DX.Vector3( 4, 8, 12 ), matrix.GetTranslation() );
 			Assert.Equal( matrix.ToString(), new Matrix( dx ).ToString() );
 			Assert.Equal( "1 2 3 4 5 6 7 8 9 10 11 12 0 0 0 1", new Matrix( dx ).ToString() );
+
+			// A quarter turn about z, as <rotate> gives it
+			Near( new DX.Vector3( 0, 1, 0 ), Transform( 1, 0, 0, new Matrix( new float[] { 0, -1, 0, 0, 1, 0, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 } ).DXMatrix ) );
 		}
 	}
 }

@@ -40,6 +40,9 @@ namespace ColladaNet.Tests
 			document.Controllers[ 0 ].Skin.RenameJoints( map );
 
 			Assert.Equal( new Dictionary<string, string> { { "b_root", "a_root" }, { "b_spine", "a_spine" } }, map );
+			Syvoto.VisualStudio.ColladaNet.Scene.NodeList combined = document.VisualScenes[ 0 ].Nodes;
+			Assert.True( combined.Find( "b_hand" ).IsSubnodeOf( combined.Find( "a_root" ) ) );
+			Assert.Empty( combined.Find( "skelB" ).Nodes );
 			ColladaDocument saved = Dae.Reload( document );
 			Assert.Equal( Dae.Describe( document ), Dae.Describe( saved ) );
 			Assert.Equal( "(<0, 0, 0> n<0, 0, 1> a_root=1) (<1, 0, 0> n<0, 0, 1> a_spine=0.5 b_hand=0.5) (<0, 1, 0> n<0, 0, 1> b_hand=1)", Dae.Describe( saved ) );

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml;
 using System.Collections;
+using System.Globalization;
 
 
 
@@ -186,7 +187,7 @@ namespace Syvoto.VisualStudio.ColladaNet {
             if (element.HasAttribute("name"))
                 mName = element.Attributes["name"].Value;
 
-            foreach (XmlElement child in element.ChildNodes) {
+            foreach (XmlElement child in element.SelectNodes("*")) {
                 if (string.Compare(child.Name, "technique_common", true) == 0) {
                     // If the accessor has already been found, do nothing
                     if (mAccessor == null) {
@@ -212,7 +213,7 @@ namespace Syvoto.VisualStudio.ColladaNet {
 
 
             string[] items = arrayElement.InnerText.Split(
-             " \n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+             (char[])null, StringSplitOptions.RemoveEmptyEntries);
 
             mData = new List<object>(items.Length);
             // Pre-hash data for fast lookup
@@ -226,7 +227,7 @@ namespace Syvoto.VisualStudio.ColladaNet {
                             if (string.Compare(item, "nan", true) == 0)
                                 Add(0f);
                             else
-                                Add(float.Parse(item));
+                                Add(float.Parse(item, CultureInfo.InvariantCulture));
                             break;
                         case SourceType.int_array:
                             Add(int.Parse(item));
@@ -274,7 +275,7 @@ namespace Syvoto.VisualStudio.ColladaNet {
             if (mArrayElement != null) {
                 StringBuilder temp = new StringBuilder();
                 foreach (object o in mData) {
-                    temp.Append(o.ToString() + " ");
+                    temp.Append(Convert.ToString(o, CultureInfo.InvariantCulture) + " ");
                 }
                 mArrayElement.InnerText = temp.ToString().Trim();
                 mArrayElement.Attributes["count"].Value = mData.Count.ToString();

@@ -124,11 +124,15 @@ namespace Syvoto.VisualStudio.ColladaNet.Animations {
                     object val = outputInput.Source[i];
                     KeyframeOutput output = KeyframeOutput.Create(val);
 
-                    InterpolationType type = Interpolation.Parse(
+                    InterpolationType type = interpInput == null ?
+                     InterpolationType.LINEAR : Interpolation.Parse(
                      interpInput.Source[i] as string);
 
                     mKeyFrames.Add(new Keyframe(frame, output, type));
                 }
+
+                // The keyframes are those of the first channel, the one the animation is grouped by
+                break;
             }
         }
 

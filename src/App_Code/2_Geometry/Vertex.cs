@@ -176,18 +176,8 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
             foreach (Polygon polygon in mPolygons) {
                 mVCount.Add(polygon.Vertices.Count);
                 foreach (Vertex vertex in polygon.Vertices) {
-                    // NOTE: This method of producing the p-array
-                    // may not be compatible with all implementors of
-                    // of the Collada DOM, for it is possible that their
-                    // p-array ordering may be different from mine.
-                    if (vertex.Positions.Count > 0 && vertex.Positions[0].Index != -1)
-                        mP[0].Add(vertex.Positions[0].Index);
-
-                    if (vertex.Normals.Count > 0 && vertex.Normals[0].Index != -1)
-                        mP[0].Add(vertex.Normals[0].Index);
-
-                    if (vertex.TextureCoordinates.Count > 0 && vertex.TextureCoordinates[0].Index != -1)
-                        mP[0].Add(vertex.TextureCoordinates[0].Index);
+                    // Each index goes at the offset of its input.
+                    AddIndices(mP[0], vertex);
                 }
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 
@@ -51,12 +52,12 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene {
         /// </summary>
         /// <param name="element">The XmlElement instance.</param>
         public TranslationTransformation(XmlElement element) : base(element) {
-            string[] values = element.InnerText.Split(" ".ToCharArray());
+            string[] values = element.InnerText.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 
             if (values.Length == 3) {
-                mX = float.Parse(values[0]);
-                mY = float.Parse(values[1]);
-                mZ = float.Parse(values[2]);
+                mX = float.Parse(values[0], CultureInfo.InvariantCulture);
+                mY = float.Parse(values[1], CultureInfo.InvariantCulture);
+                mZ = float.Parse(values[2], CultureInfo.InvariantCulture);
             }
         }
 
@@ -78,7 +79,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene {
             mXmlElement.SetAttribute("sid", mSid);
 
             // Set the translation values
-            mXmlElement.InnerText = x + " " + y + " " + z;
+            mXmlElement.InnerText = String.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", x, y, z);
         }
         #endregion
     }

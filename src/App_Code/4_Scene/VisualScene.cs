@@ -46,7 +46,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene {
             if (element.HasAttribute("id"))
                 mId = element.Attributes["id"].Value;
 
-            foreach (XmlElement child in element.ChildNodes) {
+            foreach (XmlElement child in element.SelectNodes("*")) {
                 if (string.Compare(child.Name, "node", true) == 0)
                     mNodes.Add(new Node(child, null));
             }

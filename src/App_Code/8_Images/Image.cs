@@ -69,7 +69,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Images {
                 mDepth = int.Parse(element.Attributes["depth"].Value);
             }
 
-            foreach (XmlElement child in element.ChildNodes) {
+            foreach (XmlElement child in element.SelectNodes("*")) {
                 if (string.Compare(child.Name, "init_from", true) == 0)
                     mFilename = child.InnerText;
             }
@@ -84,7 +84,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Images {
         /// </summary>
         internal void Presave() {
             if (mArrayElement != null) {
-                foreach (XmlElement child in mArrayElement.ChildNodes) {
+                foreach (XmlElement child in mArrayElement.SelectNodes("*")) {
                     if (string.Compare(child.Name, "init_from", true) == 0)
                         child.InnerText = mFilename;
                 }

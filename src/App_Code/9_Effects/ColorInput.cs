@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using DirectX = Microsoft.DirectX;
 using System.Xml;
 
@@ -81,10 +82,10 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects {
                  StringSplitOptions.RemoveEmptyEntries);
 
                 if (values.Length >= 4) {
-                    mRed = float.Parse(values[0]);
-                    mGreen = float.Parse(values[1]);
-                    mBlue = float.Parse(values[2]);
-                    mAlpha = float.Parse(values[3]);
+                    mRed = float.Parse(values[0], CultureInfo.InvariantCulture);
+                    mGreen = float.Parse(values[1], CultureInfo.InvariantCulture);
+                    mBlue = float.Parse(values[2], CultureInfo.InvariantCulture);
+                    mAlpha = float.Parse(values[3], CultureInfo.InvariantCulture);
                 }
             }
         }

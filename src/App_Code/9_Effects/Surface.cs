@@ -56,14 +56,14 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects {
         public Surface(XmlElement element, ParameterContainer container) :
          base(element, container) {
             if (element.HasChildNodes) {
-                XmlElement surfaceElement = element.ChildNodes[0] as XmlElement;
+                XmlElement surfaceElement = element.SelectSingleNode("*") as XmlElement;
 
                 if (surfaceElement != null &&
                  string.Compare(surfaceElement.Name, "surface", true) == 0) {
                     if (surfaceElement.HasAttribute("type"))
                         mSurfaceType = surfaceElement.Attributes["type"].Value;
 
-                    foreach (XmlElement child in surfaceElement.ChildNodes) {
+                    foreach (XmlElement child in surfaceElement.SelectNodes("*")) {
                         if (string.Compare(child.Name, "init_from", true) == 0)
                             mImage = mContainer.Document.Images.Find(child.InnerText);
                         else if (string.Compare(child.Name, "format", true) == 0)

@@ -21,7 +21,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects {
             if (element.HasAttribute("name"))
                 Name = element.Attributes["name"].Value;
 
-            foreach (XmlElement child in element.ChildNodes) {
+            foreach (XmlElement child in element.SelectNodes("*")) {
                 if (string.Compare(child.Name, "init_from", true) == 0)
                     Filename = child.InnerText;
             }

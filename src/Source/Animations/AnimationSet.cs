@@ -74,29 +74,33 @@ namespace Syvoto.VisualStudio.ColladaNet.Animations {
                 int yi = 0;
                 int zi = 0;
 
-                while ((xi < mAnimationX.KeyFrames.Count) && (yi < mAnimationY.KeyFrames.Count) && (zi < mAnimationZ.KeyFrames.Count)) {
-                    float frame = mAnimationX.KeyFrames[xi].Frame;
-                    if (mAnimationY.KeyFrames[yi].Frame < frame) {
+                // Until every axis has ended; an axis holds its first or last value outside its frames
+                while ((xi < mAnimationX.KeyFrames.Count) || (yi < mAnimationY.KeyFrames.Count) || (zi < mAnimationZ.KeyFrames.Count)) {
+                    float frame = float.NaN;
+                    if ((xi < mAnimationX.KeyFrames.Count) && (float.IsNaN(frame) || (mAnimationX.KeyFrames[xi].Frame < frame))) {
+                        frame = mAnimationX.KeyFrames[xi].Frame;
+                    }
+                    if ((yi < mAnimationY.KeyFrames.Count) && (float.IsNaN(frame) || (mAnimationY.KeyFrames[yi].Frame < frame))) {
                         frame = mAnimationY.KeyFrames[yi].Frame;
                     }
-                    if (mAnimationZ.KeyFrames[zi].Frame < frame) {
+                    if ((zi < mAnimationZ.KeyFrames.Count) && (float.IsNaN(frame) || (mAnimationZ.KeyFrames[zi].Frame < frame))) {
                         frame = mAnimationZ.KeyFrames[zi].Frame;
                     }
 
-                    KeyframeFloatOutput x = mAnimationX.GetOutput(frame) as KeyframeFloatOutput;
-                    KeyframeFloatOutput y = mAnimationY.GetOutput(frame) as KeyframeFloatOutput;
-                    KeyframeFloatOutput z = mAnimationZ.GetOutput(frame) as KeyframeFloatOutput;
+                    KeyframeFloatOutput x = mAnimationX.GetOutput(Math.Min(Math.Max(frame, mAnimationX.MinFrame), mAnimationX.MaxFrame)) as KeyframeFloatOutput;
+                    KeyframeFloatOutput y = mAnimationY.GetOutput(Math.Min(Math.Max(frame, mAnimationY.MinFrame), mAnimationY.MaxFrame)) as KeyframeFloatOutput;
+                    KeyframeFloatOutput z = mAnimationZ.GetOutput(Math.Min(Math.Max(frame, mAnimationZ.MinFrame), mAnimationZ.MaxFrame)) as KeyframeFloatOutput;
                     Microsoft.DirectX.Vector3 v = new Microsoft.DirectX.Vector3(x.Float, y.Float, z.Float);
                     Keyframe keyframe = new Keyframe(frame, KeyframeOutput.Create(v));
                     mKeyFrames.Add(keyframe);
 
-                    if (mAnimationX.KeyFrames[xi].Frame == frame) {
+                    if ((xi < mAnimationX.KeyFrames.Count) && (mAnimationX.KeyFrames[xi].Frame == frame)) {
                         xi++;
                     }
-                    if (mAnimationY.KeyFrames[yi].Frame == frame) {
+                    if ((yi < mAnimationY.KeyFrames.Count) && (mAnimationY.KeyFrames[yi].Frame == frame)) {
                         yi++;
                     }
-                    if (mAnimationZ.KeyFrames[zi].Frame == frame) {
+                    if ((zi < mAnimationZ.KeyFrames.Count) && (mAnimationZ.KeyFrames[zi].Frame == frame)) {
                         zi++;
                     }
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using Microsoft.DirectX;
 
@@ -57,21 +58,21 @@ namespace Syvoto.VisualStudio.ColladaNet.Camera {
             } else {
                 mLensType = LensType.Perspective;
             }
-            foreach (XmlElement childElement in element.ChildNodes) {
+            foreach (XmlElement childElement in element.SelectNodes("*")) {
                 if (String.Compare(childElement.Name, "znear", true) == 0) {
-                    mZNear = float.Parse(childElement.InnerText);
+                    mZNear = float.Parse(childElement.InnerText, CultureInfo.InvariantCulture);
                 } else if (String.Compare(childElement.Name, "zfar", true) == 0) {
-                    mZFar = float.Parse(childElement.InnerText);
+                    mZFar = float.Parse(childElement.InnerText, CultureInfo.InvariantCulture);
                 } else if (String.Compare(childElement.Name, "xfov", true) == 0) {
-                    mXFov = float.Parse(childElement.InnerText);
+                    mXFov = float.Parse(childElement.InnerText, CultureInfo.InvariantCulture);
                 } else if (String.Compare(childElement.Name, "yfov", true) == 0) {
-                    mYFov = float.Parse(childElement.InnerText);
+                    mYFov = float.Parse(childElement.InnerText, CultureInfo.InvariantCulture);
                 } else if (String.Compare(childElement.Name, "xmag", true) == 0) {
-                    mXMag = float.Parse(childElement.InnerText);
+                    mXMag = float.Parse(childElement.InnerText, CultureInfo.InvariantCulture);
                 } else if (String.Compare(childElement.Name, "ymag", true) == 0) {
-                    mYMag = float.Parse(childElement.InnerText);
+                    mYMag = float.Parse(childElement.InnerText, CultureInfo.InvariantCulture);
                 } else if (String.Compare(childElement.Name, "aspect_ratio", true) == 0) {
-                    mAspectRatio = float.Parse(childElement.InnerText);
+                    mAspectRatio = float.Parse(childElement.InnerText, CultureInfo.InvariantCulture);
                 }
             }
         }

@@ -42,7 +42,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
             mSources = new SourceList();
             mPrimitives = new System.Collections.Generic.List<Primitive>();
 
-            foreach (XmlElement childElement in element.ChildNodes) {
+            foreach (XmlElement childElement in element.SelectNodes("*")) {
                 if (String.Compare(childElement.Name, "source", true) == 0) {
                     mSources.Add(new Source(childElement));
                 } else if (String.Compare(childElement.Name, "vertices", true) == 0) {

@@ -11,7 +11,9 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
             mPrimitiveElement = parent.OwnerDocument.CreateElement("triangles", parent.NamespaceURI);
             parent.ReplaceChild(mPrimitiveElement, primitiveElement);
             mPrimitiveElement.Attributes.Append(primitiveElement.Attributes["count"]);
-            mPrimitiveElement.Attributes.Append(primitiveElement.Attributes["material"]);
+            if (primitiveElement.HasAttribute("material")) {
+                mPrimitiveElement.Attributes.Append(primitiveElement.Attributes["material"]);
+            }
             mInputs = inputs;
             foreach (Input input in inputs) {
                 mPrimitiveElement.AppendChild(input.InputElement);
@@ -49,15 +51,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
             mP[0].Clear();
             foreach (Polygon polygon in mPolygons) {
                 foreach (Vertex vertex in polygon.Vertices) {
-                    if ((vertex.Positions.Count > 0) && (vertex.Positions[0].Index != -1)) {
-                        mP[0].Add(vertex.Positions[0].Index);
-                    }
-                    if ((vertex.Normals.Count > 0) && (vertex.Normals[0].Index != -1)) {
-                        mP[0].Add(vertex.Normals[0].Index);
-                    }
-                    if ((vertex.TextureCoordinates.Count > 0) && (vertex.TextureCoordinates[0].Index != -1)) {
-                        mP[0].Add(vertex.TextureCoordinates[0].Index);
-                    }
+                    AddIndices(mP[0], vertex);
                 }
             }
         }

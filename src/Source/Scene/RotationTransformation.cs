@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using Microsoft.DirectX;
 
@@ -30,12 +31,12 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene {
         }
 
         public RotationTransformation(XmlElement element) : base(element) {
-            string[] strs = element.InnerText.Split(" ".ToCharArray());
+            string[] strs = element.InnerText.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (strs.Length == 4) {
-                mX = float.Parse(strs[0]);
-                mY = float.Parse(strs[1]);
-                mZ = float.Parse(strs[2]);
-                mW = float.Parse(strs[3]);
+                mX = float.Parse(strs[0], CultureInfo.InvariantCulture);
+                mY = float.Parse(strs[1], CultureInfo.InvariantCulture);
+                mZ = float.Parse(strs[2], CultureInfo.InvariantCulture);
+                mW = float.Parse(strs[3], CultureInfo.InvariantCulture);
             }
         }
 
@@ -48,7 +49,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene {
             mXmlElement = node.XmlElement.OwnerDocument.CreateElement("rotate", node.XmlElement.NamespaceURI);
             node.XmlElement.PrependChild(mXmlElement);
             mXmlElement.SetAttribute("sid", mSid);
-            mXmlElement.InnerText = x + " " + y + " " + z + " " + angle;
+            mXmlElement.InnerText = String.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3}", x, y, z, angle);
         }
     }
 }

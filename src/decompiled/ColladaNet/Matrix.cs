@@ -1,6 +1,7 @@
 using Microsoft.DirectX;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 namespace Syvoto.VisualStudio.ColladaNet
@@ -23,15 +24,15 @@ namespace Syvoto.VisualStudio.ColladaNet
 			{
 				Microsoft.DirectX.Matrix identity = Microsoft.DirectX.Matrix.Identity;
 				identity.M11 = mElements[0, 0];
-				identity.M12 = mElements[0, 1];
-				identity.M13 = mElements[0, 2];
+				identity.M12 = mElements[1, 0];
+				identity.M13 = mElements[2, 0];
 				identity.M14 = mElements[3, 0];
-				identity.M21 = mElements[1, 0];
+				identity.M21 = mElements[0, 1];
 				identity.M22 = mElements[1, 1];
-				identity.M23 = mElements[1, 2];
+				identity.M23 = mElements[2, 1];
 				identity.M24 = mElements[3, 1];
-				identity.M31 = mElements[2, 0];
-				identity.M32 = mElements[2, 1];
+				identity.M31 = mElements[0, 2];
+				identity.M32 = mElements[1, 2];
 				identity.M33 = mElements[2, 2];
 				identity.M34 = mElements[3, 2];
 				identity.M41 = mElements[0, 3];
@@ -69,15 +70,15 @@ namespace Syvoto.VisualStudio.ColladaNet
 		public Matrix(Microsoft.DirectX.Matrix m)
 		{
 			mElements[0, 0] = m.M11;
-			mElements[0, 1] = m.M12;
-			mElements[0, 2] = m.M13;
+			mElements[1, 0] = m.M12;
+			mElements[2, 0] = m.M13;
 			mElements[3, 0] = m.M14;
-			mElements[1, 0] = m.M21;
+			mElements[0, 1] = m.M21;
 			mElements[1, 1] = m.M22;
-			mElements[1, 2] = m.M23;
+			mElements[2, 1] = m.M23;
 			mElements[3, 1] = m.M24;
-			mElements[2, 0] = m.M31;
-			mElements[2, 1] = m.M32;
+			mElements[0, 2] = m.M31;
+			mElements[1, 2] = m.M32;
 			mElements[2, 2] = m.M33;
 			mElements[3, 2] = m.M34;
 			mElements[0, 3] = m.M41;
@@ -145,7 +146,7 @@ namespace Syvoto.VisualStudio.ColladaNet
 			{
 				for (int j = 0; j < 4; j++)
 				{
-					stringBuilder.Append(mElements[i, j].ToString() + " ");
+					stringBuilder.Append(mElements[i, j].ToString(CultureInfo.InvariantCulture) + " ");
 				}
 			}
 			return stringBuilder.ToString().Trim();

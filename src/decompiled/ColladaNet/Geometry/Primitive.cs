@@ -66,7 +66,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 					mMaterial = materialInstance.Target;
 				}
 			}
-			foreach (XmlElement childNode in element.ChildNodes)
+			foreach (XmlElement childNode in element.SelectNodes("*"))
 			{
 				if (childNode.Name == "input")
 				{
@@ -83,7 +83,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 			}
 			if (mVCountElement != null)
 			{
-				string[] names = mVCountElement.InnerText.Split(" ".ToCharArray());
+				string[] names = mVCountElement.InnerText.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 				foreach (string s in names)
 				{
 					mVCount.Add(int.Parse(s));
@@ -92,7 +92,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 			foreach (XmlElement mPElement in mPElements)
 			{
 				List<int> list = new List<int>();
-				string[] names2 = mPElement.InnerText.Split(" ".ToCharArray());
+				string[] names2 = mPElement.InnerText.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 				foreach (string s2 in names2)
 				{
 					if (!string.IsNullOrEmpty(s2))
@@ -138,7 +138,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 		{
 			Input input = mInputs.Find(InputSemantic.VERTEX);
 			Input input2 = mInputs.Find(InputSemantic.NORMAL);
-			Input input3 = mInputs.Find(InputSemantic.TEXCOORD);
+			List<Input> input3 = mInputs.FindAll(delegate(Input input4) { return input4.Semantic == InputSemantic.TEXCOORD; });
 			foreach (Polygon mPolygon in mPolygons)
 			{
 				foreach (Vertex vertex in mPolygon.Vertices)
@@ -163,14 +163,13 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 							vertex.Normals[0].Index = input2.Source.AddRange(vertex.Normals[0].Elements);
 						}
 					}
-					if (input3 == null)
+					for (int i = 0; i < input3.Count && i < vertex.TextureCoordinates.Count; i++)
 					{
-						continue;
-					}
-					vertex.TextureCoordinates[0].Index = input3.Source.GetIndex(vertex.TextureCoordinates[0].Elements);
-					if (vertex.TextureCoordinates[0].Index == -1)
-					{
-						vertex.TextureCoordinates[0].Index = input3.Source.AddRange(vertex.TextureCoordinates[0].Elements);
+						vertex.TextureCoordinates[i].Index = input3[i].Source.GetIndex(vertex.TextureCoordinates[i].Elements);
+						if (vertex.TextureCoordinates[i].Index == -1)
+						{
+							vertex.TextureCoordinates[i].Index = input3[i].Source.AddRange(vertex.TextureCoordinates[i].Elements);
+						}
 					}
 				}
 			}
@@ -203,6 +202,32 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 
 		public abstract void Presave();
 
+		/// <summary>
+		/// Adds the indices of a vertex to a p-array, each at its input's offset; where inputs share an offset, the first one's.
+		/// </summary>
+		protected void AddIndices(List<int> array, Vertex vertex)
+		{
+			int[] entry = new int[mInputs.Size];
+			bool[] isSet = new bool[mInputs.Size];
+			int normal = 0, texcoord = 0;
+			foreach (Input input in mInputs)
+			{
+				int index = -1;
+				if (input.Semantic == InputSemantic.VERTEX && vertex.Positions.Count > 0)
+					index = vertex.Positions[0].Index;
+				else if (input.Semantic == InputSemantic.NORMAL && normal < vertex.Normals.Count)
+					index = vertex.Normals[normal++].Index;
+				else if (input.Semantic == InputSemantic.TEXCOORD && texcoord < vertex.TextureCoordinates.Count)
+					index = vertex.TextureCoordinates[texcoord++].Index;
+				if (index != -1 && !isSet[input.Offset])
+				{
+					entry[input.Offset] = index;
+					isSet[input.Offset] = true;
+				}
+			}
+			array.AddRange(entry);
+		}
+
 		private void UpdatePolygonArrays()
 		{
 			foreach (Polygon polygon in mPolygons)
@@ -211,15 +236,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 				array = new List<int>();
 				foreach (Vertex vertex in polygon.Vertices)
 				{
-					if (vertex.Positions.Count > 0
-						&& vertex.Positions[0].Index != -1)
-						array.Add(vertex.Positions[0].Index);
-					if (vertex.Normals.Count > 0
-						&& vertex.Normals[0].Index != -1)
-						array.Add(vertex.Normals[0].Index);
-					if (vertex.TextureCoordinates.Count > 0
-						&& vertex.TextureCoordinates[0].Index != -1)
-						array.Add(vertex.TextureCoordinates[0].Index);
+					AddIndices(array, vertex);
 				}
 				mP.Add(array);
 			}

@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Xml;
 
 namespace Syvoto.VisualStudio.ColladaNet.Scene
@@ -21,7 +23,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene
 		public MatrixTransformation(XmlElement element)
 			: base(element)
 		{
-			string[] array = element.InnerText.Split(" ".ToCharArray());
+			string[] array = element.InnerText.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 			if (array.Length != 16)
 			{
 				return;
@@ -29,7 +31,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene
 			float[] array2 = new float[16];
 			for (int i = 0; i < 16; i++)
 			{
-				array2[i] = float.Parse(array[i]);
+				array2[i] = float.Parse(array[i], CultureInfo.InvariantCulture);
 			}
 			mMatrix = new Matrix(array2);
 		}

@@ -149,7 +149,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene
 			{
 				mType = NodeType.NODE;
 			}
-			foreach (XmlElement childNode in element.ChildNodes)
+			foreach (XmlElement childNode in element.SelectNodes("*"))
 			{
 				if (string.Compare(childNode.Name, "translate", true) == 0)
 				{
@@ -345,9 +345,11 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene
 					node.SubsumeTree(mNode, nameMap);
 					continue;
 				}
+				mNode.ParentNode = this;
 				mNodes.Add(mNode);
 				mXmlElement.AppendChild(mNode.XmlElement);
 			}
+			secondTree.Nodes.Clear();
 		}
 
 		public bool IsSubnodeOf(Node root)
