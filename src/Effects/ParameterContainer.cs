@@ -55,10 +55,12 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects
 		{
 			foreach ( XmlElement child in mXmlElement.SelectNodes( "*" ) )
 			{
-				if ( String.Compare( child.Name, "newparam", true ) != 0 || null == child.SelectSingleNode( "*" ) )
+				XmlNode value = child.SelectSingleNode( "*" );
+
+				if ( String.Compare( child.Name, "newparam", true ) != 0 || null == value )
 					continue;
 
-				string type = child.SelectSingleNode( "*" ).Name;
+				string type = value.Name;
 
 				if ( String.Compare( type, "surface", true ) == 0 )
 					mParameters.Add( new Surface( child, this ) );

@@ -30,9 +30,11 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects
 		/// </summary>
 		public static Technique Create( XmlElement element, Profile profile )
 		{
-			if ( null != element.SelectSingleNode( "*" ) )
+			XmlNode first = element.SelectSingleNode( "*" );
+
+			if ( null != first )
 			{
-				switch ( element.SelectSingleNode( "*" ).Name.ToLower() )
+				switch ( first.Name.ToLower() )
 				{
 					case "lambert":
 					case "phong":

@@ -75,6 +75,9 @@ namespace Syvoto.VisualStudio.ColladaNet.Animations {
                 int zi = 0;
 
                 // Until every axis has ended; an axis holds its first or last value outside its frames
+                float minX = mAnimationX.MinFrame, maxX = mAnimationX.MaxFrame;
+                float minY = mAnimationY.MinFrame, maxY = mAnimationY.MaxFrame;
+                float minZ = mAnimationZ.MinFrame, maxZ = mAnimationZ.MaxFrame;
                 while ((xi < mAnimationX.KeyFrames.Count) || (yi < mAnimationY.KeyFrames.Count) || (zi < mAnimationZ.KeyFrames.Count)) {
                     float frame = float.NaN;
                     if ((xi < mAnimationX.KeyFrames.Count) && (float.IsNaN(frame) || (mAnimationX.KeyFrames[xi].Frame < frame))) {
@@ -87,9 +90,9 @@ namespace Syvoto.VisualStudio.ColladaNet.Animations {
                         frame = mAnimationZ.KeyFrames[zi].Frame;
                     }
 
-                    KeyframeFloatOutput x = mAnimationX.GetOutput(Math.Min(Math.Max(frame, mAnimationX.MinFrame), mAnimationX.MaxFrame)) as KeyframeFloatOutput;
-                    KeyframeFloatOutput y = mAnimationY.GetOutput(Math.Min(Math.Max(frame, mAnimationY.MinFrame), mAnimationY.MaxFrame)) as KeyframeFloatOutput;
-                    KeyframeFloatOutput z = mAnimationZ.GetOutput(Math.Min(Math.Max(frame, mAnimationZ.MinFrame), mAnimationZ.MaxFrame)) as KeyframeFloatOutput;
+                    KeyframeFloatOutput x = mAnimationX.GetOutput(Math.Min(Math.Max(frame, minX), maxX)) as KeyframeFloatOutput;
+                    KeyframeFloatOutput y = mAnimationY.GetOutput(Math.Min(Math.Max(frame, minY), maxY)) as KeyframeFloatOutput;
+                    KeyframeFloatOutput z = mAnimationZ.GetOutput(Math.Min(Math.Max(frame, minZ), maxZ)) as KeyframeFloatOutput;
                     Microsoft.DirectX.Vector3 v = new Microsoft.DirectX.Vector3(x.Float, y.Float, z.Float);
                     Keyframe keyframe = new Keyframe(frame, KeyframeOutput.Create(v));
                     mKeyFrames.Add(keyframe);
