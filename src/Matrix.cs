@@ -22,24 +22,24 @@ namespace Syvoto.VisualStudio.ColladaNet
 		{
 			get
 			{
-				Microsoft.DirectX.Matrix identity = Microsoft.DirectX.Matrix.Identity;
-				identity.M11 = mElements[0, 0];
-				identity.M12 = mElements[1, 0];
-				identity.M13 = mElements[2, 0];
-				identity.M14 = mElements[3, 0];
-				identity.M21 = mElements[0, 1];
-				identity.M22 = mElements[1, 1];
-				identity.M23 = mElements[2, 1];
-				identity.M24 = mElements[3, 1];
-				identity.M31 = mElements[0, 2];
-				identity.M32 = mElements[1, 2];
-				identity.M33 = mElements[2, 2];
-				identity.M34 = mElements[3, 2];
-				identity.M41 = mElements[0, 3];
-				identity.M42 = mElements[1, 3];
-				identity.M43 = mElements[2, 3];
-				identity.M44 = mElements[3, 3];
-				return identity;
+				Microsoft.DirectX.Matrix matrix = Microsoft.DirectX.Matrix.Identity;
+				matrix.M11 = mElements[0, 0];
+				matrix.M12 = mElements[1, 0];
+				matrix.M13 = mElements[2, 0];
+				matrix.M14 = mElements[3, 0];
+				matrix.M21 = mElements[0, 1];
+				matrix.M22 = mElements[1, 1];
+				matrix.M23 = mElements[2, 1];
+				matrix.M24 = mElements[3, 1];
+				matrix.M31 = mElements[0, 2];
+				matrix.M32 = mElements[1, 2];
+				matrix.M33 = mElements[2, 2];
+				matrix.M34 = mElements[3, 2];
+				matrix.M41 = mElements[0, 3];
+				matrix.M42 = mElements[1, 3];
+				matrix.M43 = mElements[2, 3];
+				matrix.M44 = mElements[3, 3];
+				return matrix;
 			}
 		}
 
@@ -98,12 +98,12 @@ namespace Syvoto.VisualStudio.ColladaNet
 
 		public Microsoft.DirectX.Matrix GetRotationMatrix()
 		{
-			Microsoft.DirectX.Matrix dXMatrix = DXMatrix;
-			dXMatrix.M41 = 0f;
-			dXMatrix.M42 = 0f;
-			dXMatrix.M43 = 0f;
-			dXMatrix.M44 = 1f;
-			return dXMatrix;
+			Microsoft.DirectX.Matrix matrix = DXMatrix;
+			matrix.M41 = 0f;
+			matrix.M42 = 0f;
+			matrix.M43 = 0f;
+			matrix.M44 = 1f;
+			return matrix;
 		}
 
 		public Vector3 GetRotation()

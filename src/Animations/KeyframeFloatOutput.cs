@@ -23,10 +23,9 @@ namespace Syvoto.VisualStudio.ColladaNet.Animations
 
 		protected override KeyframeOutput Interpolate(float frame, float frame0, float frame1, KeyframeOutput output1, InterpolationType type)
 		{
-			KeyframeFloatOutput output2 = this;
-			KeyframeFloatOutput keyframeFloatOutput = output1 as KeyframeFloatOutput;
-			float num = Interpolation.Interpolate(frame, frame0, output2.Float, frame1, keyframeFloatOutput.Float, type);
-			return new KeyframeFloatOutput(num);
+			KeyframeFloatOutput floatOutput1 = output1 as KeyframeFloatOutput;
+			float value = Interpolation.Interpolate(frame, frame0, mFloat, frame1, floatOutput1.Float, type);
+			return new KeyframeFloatOutput(value);
 		}
 	}
 }

@@ -83,37 +83,36 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 			}
 			if (mVCountElement != null)
 			{
-				string[] names = mVCountElement.InnerText.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-				foreach (string s in names)
+				string[] counts = mVCountElement.InnerText.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				foreach (string count in counts)
 				{
-					mVCount.Add(int.Parse(s));
+					mVCount.Add(int.Parse(count));
 				}
 			}
-			foreach (XmlElement mPElement in mPElements)
+			foreach (XmlElement pElement in mPElements)
 			{
-				List<int> list = new List<int>();
-				string[] names2 = mPElement.InnerText.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-				foreach (string s2 in names2)
+				List<int> indices = new List<int>();
+				string[] items = pElement.InnerText.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				foreach (string item in items)
 				{
-					if (!string.IsNullOrEmpty(s2))
+					if (!string.IsNullOrEmpty(item))
 					{
 						try
 						{
-							list.Add(int.Parse(s2));
+							indices.Add(int.Parse(item));
 						}
 						catch
 						{
 						}
 					}
 				}
-				mP.Add(list);
+				mP.Add(indices);
 			}
 		}
 
 		public static Primitive Create(XmlElement element, Mesh mesh, Skin skin)
 		{
-			PrimitiveType tmpType = (PrimitiveType)Enum.Parse(typeof(PrimitiveType), element.Name);
-			switch (tmpType)
+			switch ((PrimitiveType)Enum.Parse(typeof(PrimitiveType), element.Name))
 			{
 			case PrimitiveType.lines:
 				return new Lines(element, mesh, skin);
@@ -136,39 +135,39 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 
 		protected void UpdateSources()
 		{
-			Input input = mInputs.Find(InputSemantic.VERTEX);
-			Input input2 = mInputs.Find(InputSemantic.NORMAL);
-			List<Input> input3 = mInputs.FindAll(delegate(Input input4) { return input4.Semantic == InputSemantic.TEXCOORD; });
-			foreach (Polygon mPolygon in mPolygons)
+			Input positionInput = mInputs.Find(InputSemantic.VERTEX);
+			Input normalInput = mInputs.Find(InputSemantic.NORMAL);
+			List<Input> texcoordInputs = mInputs.FindAll(delegate(Input input) { return input.Semantic == InputSemantic.TEXCOORD; });
+			foreach (Polygon polygon in mPolygons)
 			{
-				foreach (Vertex vertex in mPolygon.Vertices)
+				foreach (Vertex vertex in polygon.Vertices)
 				{
-					if (input != null)
+					if (positionInput != null)
 					{
-						vertex.Positions[0].Index = input.Source.GetIndex(vertex.Positions[0].Elements);
+						vertex.Positions[0].Index = positionInput.Source.GetIndex(vertex.Positions[0].Elements);
 						if (vertex.Positions[0].Index == -1)
 						{
-							vertex.Positions[0].Index = input.Source.AddRange(vertex.Positions[0].Elements);
+							vertex.Positions[0].Index = positionInput.Source.AddRange(vertex.Positions[0].Elements);
 						}
 						else
 						{
 							vertex.IsDuplicate = true;
 						}
 					}
-					if (input2 != null)
+					if (normalInput != null)
 					{
-						vertex.Normals[0].Index = input2.Source.GetIndex(vertex.Normals[0].Elements);
+						vertex.Normals[0].Index = normalInput.Source.GetIndex(vertex.Normals[0].Elements);
 						if (vertex.Normals[0].Index == -1)
 						{
-							vertex.Normals[0].Index = input2.Source.AddRange(vertex.Normals[0].Elements);
+							vertex.Normals[0].Index = normalInput.Source.AddRange(vertex.Normals[0].Elements);
 						}
 					}
-					for (int i = 0; i < input3.Count && i < vertex.TextureCoordinates.Count; i++)
+					for (int i = 0; i < texcoordInputs.Count && i < vertex.TextureCoordinates.Count; i++)
 					{
-						vertex.TextureCoordinates[i].Index = input3[i].Source.GetIndex(vertex.TextureCoordinates[i].Elements);
+						vertex.TextureCoordinates[i].Index = texcoordInputs[i].Source.GetIndex(vertex.TextureCoordinates[i].Elements);
 						if (vertex.TextureCoordinates[i].Index == -1)
 						{
-							vertex.TextureCoordinates[i].Index = input3[i].Source.AddRange(vertex.TextureCoordinates[i].Elements);
+							vertex.TextureCoordinates[i].Index = texcoordInputs[i].Source.AddRange(vertex.TextureCoordinates[i].Elements);
 						}
 					}
 				}
@@ -182,18 +181,18 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 
 		internal Polygon FindAdjacentPolygon(Polygon polygon0, Edge edge0)
 		{
-			foreach (Polygon mPolygon in mPolygons)
+			foreach (Polygon candidate in mPolygons)
 			{
-				if (mPolygon == null || mPolygon == polygon0)
+				if (candidate == null || candidate == polygon0)
 				{
 					continue;
 				}
-				for (int i = 0; i < mPolygon.Vertices.Count; i++)
+				for (int i = 0; i < candidate.Vertices.Count; i++)
 				{
-					Edge other = new Edge(mPolygon.Vertices[i].Positions[0], mPolygon.Vertices[(i + 1) % mPolygon.Vertices.Count].Positions[0]);
+					Edge other = new Edge(candidate.Vertices[i].Positions[0], candidate.Vertices[(i + 1) % candidate.Vertices.Count].Positions[0]);
 					if (edge0.Equals(other))
 					{
-						return mPolygon;
+						return candidate;
 					}
 				}
 			}
@@ -232,8 +231,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 		{
 			foreach (Polygon polygon in mPolygons)
 			{
-				List<int> array;
-				array = new List<int>();
+				List<int> array = new List<int>();
 				foreach (Vertex vertex in polygon.Vertices)
 				{
 					AddIndices(array, vertex);

@@ -14,22 +14,20 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 				Polygon polygon = new Polygon();
 				for (int j = 0; j < mP[i].Count / mInputs.Size; j++)
 				{
-					List<object> list = new List<object>();
-					int num = 0;
-					while (num < mInputs.Count)
+					List<object> values = new List<object>();
+					for (int k = 0; k < mInputs.Count; k++)
 					{
-						int num2 = mP[i][mInputs.Size * j + mInputs[num].Offset];
-						if (mInputs[num].Source.ItemCount > num2)
+						int index = mP[i][mInputs.Size * j + mInputs[k].Offset];
+						if (mInputs[k].Source.ItemCount > index)
 						{
-							list.Add(mInputs[num][num2]);
-							if (skin != null && mInputs[num].Semantic == InputSemantic.VERTEX)
+							values.Add(mInputs[k][index]);
+							if (skin != null && mInputs[k].Semantic == InputSemantic.VERTEX)
 							{
-								list.AddRange(skin.VertexWeights.Vertices[num2].Influences.ToArray());
+								values.AddRange(skin.VertexWeights.Vertices[index].Influences.ToArray());
 							}
 						}
-						num++;
 					}
-					polygon.Vertices.Add(new Vertex(list));
+					polygon.Vertices.Add(new Vertex(values));
 				}
 				mPolygons.Add(polygon);
 			}

@@ -86,10 +86,9 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 			{
 				mName = element.Attributes["name"].Value;
 			}
-			XmlNodeList elementsByTagName = element.GetElementsByTagName("input");
-			foreach (XmlElement item in elementsByTagName)
+			foreach (XmlElement inputElement in element.GetElementsByTagName("input"))
 			{
-				mInput = new Input(item, mesh.Sources.Find(item.Attributes["source"].Value));
+				mInput = new Input(inputElement, mesh.Sources.Find(inputElement.Attributes["source"].Value));
 				break;
 			}
 		}

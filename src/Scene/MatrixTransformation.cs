@@ -23,17 +23,17 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene
 		public MatrixTransformation(XmlElement element)
 			: base(element)
 		{
-			string[] array = element.InnerText.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-			if (array.Length != 16)
+			string[] values = element.InnerText.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			if (values.Length != 16)
 			{
 				return;
 			}
-			float[] array2 = new float[16];
+			float[] elements = new float[16];
 			for (int i = 0; i < 16; i++)
 			{
-				array2[i] = float.Parse(array[i], CultureInfo.InvariantCulture);
+				elements[i] = float.Parse(values[i], CultureInfo.InvariantCulture);
 			}
-			mMatrix = new Matrix(array2);
+			mMatrix = new Matrix(elements);
 		}
 
 		public MatrixTransformation(Node node, Matrix m)

@@ -191,9 +191,9 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene
 					mXmlElement.SetAttribute("name", mName);
 				}
 			}
-			foreach (Node mNode in mNodes)
+			foreach (Node node in mNodes)
 			{
-				mNode.Presave();
+				node.Presave();
 			}
 		}
 
@@ -207,89 +207,87 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene
 
 		public Microsoft.DirectX.Matrix GetTransformationMatrix()
 		{
-			Microsoft.DirectX.Matrix identity = Microsoft.DirectX.Matrix.Identity;
+			Microsoft.DirectX.Matrix matrix = Microsoft.DirectX.Matrix.Identity;
 			foreach (Transformation transformation in Transformations)
 			{
 				if (transformation is TranslationTransformation)
 				{
 					TranslationTransformation translationTransformation = transformation as TranslationTransformation;
-					Microsoft.DirectX.Matrix right = Microsoft.DirectX.Matrix.Translation((float)translationTransformation.X, (float)translationTransformation.Y, (float)translationTransformation.Z);
-					identity = Microsoft.DirectX.Matrix.Multiply(right, identity);
+					Microsoft.DirectX.Matrix translation = Microsoft.DirectX.Matrix.Translation(translationTransformation.X, translationTransformation.Y, translationTransformation.Z);
+					matrix = Microsoft.DirectX.Matrix.Multiply(translation, matrix);
 				}
 				else if (transformation is RotationTransformation)
 				{
 					RotationTransformation rotationTransformation = transformation as RotationTransformation;
-					Vector3 vector0 = new Vector3((float)rotationTransformation.X, (float)rotationTransformation.Y, (float)rotationTransformation.Z);
-					float angle = Microsoft.DirectX.Direct3D.Geometry.DegreeToRadian((float)rotationTransformation.W);
-					Microsoft.DirectX.Matrix right2 = Microsoft.DirectX.Matrix.RotationAxis(vector0, angle);
-					identity = Microsoft.DirectX.Matrix.Multiply(right2, identity);
+					Vector3 axis = new Vector3(rotationTransformation.X, rotationTransformation.Y, rotationTransformation.Z);
+					float angle = Microsoft.DirectX.Direct3D.Geometry.DegreeToRadian(rotationTransformation.W);
+					Microsoft.DirectX.Matrix rotation = Microsoft.DirectX.Matrix.RotationAxis(axis, angle);
+					matrix = Microsoft.DirectX.Matrix.Multiply(rotation, matrix);
 				}
 				else if (transformation is ScaleTransformation)
 				{
 					ScaleTransformation scaleTransformation = transformation as ScaleTransformation;
-					Microsoft.DirectX.Matrix right3 = Microsoft.DirectX.Matrix.Scaling((float)scaleTransformation.X, (float)scaleTransformation.Y, (float)scaleTransformation.Z);
-					identity = Microsoft.DirectX.Matrix.Multiply(right3, identity);
+					Microsoft.DirectX.Matrix scaling = Microsoft.DirectX.Matrix.Scaling(scaleTransformation.X, scaleTransformation.Y, scaleTransformation.Z);
+					matrix = Microsoft.DirectX.Matrix.Multiply(scaling, matrix);
 				}
 				else if (transformation is MatrixTransformation)
 				{
 					MatrixTransformation matrixTransformation = transformation as MatrixTransformation;
-					identity = Microsoft.DirectX.Matrix.Multiply(matrixTransformation.Matrix.DXMatrix, identity);
+					matrix = Microsoft.DirectX.Matrix.Multiply(matrixTransformation.Matrix.DXMatrix, matrix);
 				}
 			}
-			return identity;
+			return matrix;
 		}
 
 		public Microsoft.DirectX.Matrix GetWorldTransformationMatrix()
 		{
-			Microsoft.DirectX.Matrix result;
 			Microsoft.DirectX.Matrix matrix = GetTransformationMatrix();
-			Microsoft.DirectX.Matrix matrix2 = Microsoft.DirectX.Matrix.Identity;
+			Microsoft.DirectX.Matrix parentMatrix = Microsoft.DirectX.Matrix.Identity;
 			if (ParentNode != null)
 			{
-				matrix2 = ParentNode.GetWorldTransformationMatrix();
+				parentMatrix = ParentNode.GetWorldTransformationMatrix();
 			}
-			result = matrix * matrix2;
-			return result;
+			return matrix * parentMatrix;
 		}
 
 		public Vector3 GetTranslation()
 		{
-			Vector3 empty = Vector3.Empty;
+			Vector3 translation = Vector3.Empty;
 			foreach (Transformation transformation in Transformations)
 			{
 				if (transformation is TranslationTransformation)
 				{
 					TranslationTransformation translationTransformation = transformation as TranslationTransformation;
-					empty.Add(new Vector3((float)translationTransformation.X, (float)translationTransformation.Y, (float)translationTransformation.Z));
+					translation.Add(new Vector3(translationTransformation.X, translationTransformation.Y, translationTransformation.Z));
 					continue;
 				}
 				if (transformation is MatrixTransformation)
 				{
 					MatrixTransformation matrixTransformation = transformation as MatrixTransformation;
-					empty.Add(matrixTransformation.Matrix.GetTranslation());
+					translation.Add(matrixTransformation.Matrix.GetTranslation());
 				}
 			}
-			return empty;
+			return translation;
 		}
 
 		public Vector3 GetRotation()
 		{
-			Vector3 empty = Vector3.Empty;
+			Vector3 rotation = Vector3.Empty;
 			foreach (Transformation transformation in Transformations)
 			{
 				if (transformation is RotationTransformation)
 				{
 					RotationTransformation rotationTransformation = transformation as RotationTransformation;
-					empty.Add(new Vector3((float)rotationTransformation.X, (float)rotationTransformation.Y, (float)rotationTransformation.Z));
+					rotation.Add(new Vector3(rotationTransformation.X, rotationTransformation.Y, rotationTransformation.Z));
 					continue;
 				}
 				if (transformation is MatrixTransformation)
 				{
 					MatrixTransformation matrixTransformation = transformation as MatrixTransformation;
-					empty.Add(matrixTransformation.Matrix.GetRotation());
+					rotation.Add(matrixTransformation.Matrix.GetRotation());
 				}
 			}
-			return empty;
+			return rotation;
 		}
 
 		public Vector3 GetScale()
@@ -300,9 +298,9 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene
 				if (transformation is ScaleTransformation)
 				{
 					ScaleTransformation scaleTransformation = transformation as ScaleTransformation;
-					result.X *= (float)scaleTransformation.X;
-					result.Y *= (float)scaleTransformation.Y;
-					result.Z *= (float)scaleTransformation.Z;
+					result.X *= scaleTransformation.X;
+					result.Y *= scaleTransformation.Y;
+					result.Z *= scaleTransformation.Z;
 				}
 				else if (transformation is MatrixTransformation)
 				{
@@ -318,36 +316,36 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene
 
 		public Microsoft.DirectX.Matrix GetRotationMatrix()
 		{
-			Microsoft.DirectX.Matrix identity = Microsoft.DirectX.Matrix.Identity;
+			Microsoft.DirectX.Matrix matrix = Microsoft.DirectX.Matrix.Identity;
 			foreach (Transformation transformation in Transformations)
 			{
 				if (transformation is RotationTransformation)
 				{
 					RotationTransformation rotationTransformation = transformation as RotationTransformation;
-					Vector3 vector0 = new Vector3((float)rotationTransformation.X, (float)rotationTransformation.Y, (float)rotationTransformation.Z);
-					float angle = Microsoft.DirectX.Direct3D.Geometry.DegreeToRadian((float)rotationTransformation.W);
-					Microsoft.DirectX.Matrix right = Microsoft.DirectX.Matrix.RotationAxis(vector0, angle);
-					identity = Microsoft.DirectX.Matrix.Multiply(right, identity);
+					Vector3 axis = new Vector3(rotationTransformation.X, rotationTransformation.Y, rotationTransformation.Z);
+					float angle = Microsoft.DirectX.Direct3D.Geometry.DegreeToRadian(rotationTransformation.W);
+					Microsoft.DirectX.Matrix rotation = Microsoft.DirectX.Matrix.RotationAxis(axis, angle);
+					matrix = Microsoft.DirectX.Matrix.Multiply(rotation, matrix);
 				}
 			}
-			return identity;
+			return matrix;
 		}
 
 		public void SubsumeTree(Node secondTree, Dictionary<string, string> nameMap)
 		{
-			foreach (Node mNode in secondTree.Nodes)
+			foreach (Node child in secondTree.Nodes)
 			{
-				secondTree.XmlElement.RemoveChild(mNode.XmlElement);
-				Node node = mNodes.Find(mNode.Name);
-				if (node != null)
+				secondTree.XmlElement.RemoveChild(child.XmlElement);
+				Node match = mNodes.Find(child.Name);
+				if (match != null)
 				{
-					nameMap[mNode.Id] = node.Id;
-					node.SubsumeTree(mNode, nameMap);
+					nameMap[child.Id] = match.Id;
+					match.SubsumeTree(child, nameMap);
 					continue;
 				}
-				mNode.ParentNode = this;
-				mNodes.Add(mNode);
-				mXmlElement.AppendChild(mNode.XmlElement);
+				child.ParentNode = this;
+				mNodes.Add(child);
+				mXmlElement.AppendChild(child.XmlElement);
 			}
 			secondTree.Nodes.Clear();
 		}
