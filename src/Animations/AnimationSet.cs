@@ -31,29 +31,29 @@ namespace Syvoto.VisualStudio.ColladaNet.Animations {
             mAnimationY = animy;
             mAnimationZ = animz;
 
-            List<float> animList = new List<float>();
-            List<float> animList2 = new List<float>();
+            List<float> minFrames = new List<float>();
+            List<float> maxFrames = new List<float>();
             
             float min = float.NaN;
             float max = float.NaN;
             if (animx != null) {
-                animList.Add(animx.MinFrame);
-                animList2.Add(animx.MaxFrame);
+                minFrames.Add(animx.MinFrame);
+                maxFrames.Add(animx.MaxFrame);
             }
             if (animy != null) {
-                animList.Add(animy.MinFrame);
-                animList2.Add(animy.MaxFrame);
+                minFrames.Add(animy.MinFrame);
+                maxFrames.Add(animy.MaxFrame);
             }
             if (animz != null) {
-                animList.Add(animz.MinFrame);
-                animList2.Add(animz.MaxFrame);
+                minFrames.Add(animz.MinFrame);
+                maxFrames.Add(animz.MaxFrame);
             }
-            foreach (float value in animList) {
+            foreach (float value in minFrames) {
                 if (float.IsNaN(min) || (value < min)) {
                     min = value;
                 }
             }
-            foreach (float value in animList2) {
+            foreach (float value in maxFrames) {
                 if (float.IsNaN(max) || (value > max)) {
                     max = value;
                 }

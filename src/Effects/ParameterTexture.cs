@@ -53,7 +53,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects
 		#endregion
 
 		#region Protected instance variables
-		protected XmlElement mArrayElement;
+		protected XmlElement mTextureElement;
 		#endregion
 
 		#region Private instance variables

@@ -26,7 +26,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Effects {
                     Filename = child.InnerText;
             }
 
-            mArrayElement = element;
+            mTextureElement = element;
         }
         #endregion
     }

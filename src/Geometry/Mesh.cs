@@ -49,7 +49,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
                     mVertices = new Vertices(childElement, this);
                     mSources.Add(mVertices);
                 } else if (Enum.IsDefined(typeof(PrimitiveType), childElement.Name)) {
-                    Syvoto.VisualStudio.ColladaNet.Skinning.Controller controller = geometry.Document.Controllers.FindByGeometryName(geometry.Id);
+                    Controller controller = geometry.Document.Controllers.FindByGeometryName(geometry.Id);
                     Skin skin = (controller != null ? controller.Skin : null);
                     mPrimitives.Add(Primitive.Create(childElement, this, skin));
                 }
@@ -70,22 +70,22 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry {
         }
 
         public void MergeCoincidentNormals() {
-            Dictionary<string, HashSet<Normal>> positionsByNormals = new Dictionary<string, HashSet<Normal>>();
+            Dictionary<string, HashSet<Normal>> normalsByPosition = new Dictionary<string, HashSet<Normal>>();
             foreach (Primitive primitive in mPrimitives) {
                 foreach (Polygon polygon in primitive.Polygons) {
                     foreach (Vertex vertex in polygon.Vertices) {
                         String key = vertex.Positions[0].X.ToString() + ":" + vertex.Positions[0].Y.ToString() + ":" + vertex.Positions[0].Z.ToString();
                         HashSet<Normal> normals = null;
-                        if (!positionsByNormals.ContainsKey(key)) {
-                            positionsByNormals.Add(key, new HashSet<Normal>());
+                        if (!normalsByPosition.ContainsKey(key)) {
+                            normalsByPosition.Add(key, new HashSet<Normal>());
                         }
-                        normals = positionsByNormals[key];
+                        normals = normalsByPosition[key];
                         normals.Add(vertex.Normals[0]);
                     }
                 }
             }
-            foreach (String key in positionsByNormals.Keys) {
-                HashSet<Normal> normals = positionsByNormals[key];
+            foreach (String key in normalsByPosition.Keys) {
+                HashSet<Normal> normals = normalsByPosition[key];
                 Normal avgNormal = new Normal(0, 0, 0);
                 foreach (Normal normal in normals) {
                     avgNormal.X += normal.X;

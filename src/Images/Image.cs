@@ -7,7 +7,7 @@ using System.Xml;
 namespace Syvoto.VisualStudio.ColladaNet.Images {
     public class Image {
         #region Members
-        private XmlElement mArrayElement;
+        private XmlElement mImageElement;
         private string mId;      //  The image id.
         private string mName;    //  The image name.
         private int mDepth;      //  The image depth.
@@ -73,7 +73,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Images {
                 if (string.Compare(child.Name, "init_from", true) == 0)
                     mFilename = child.InnerText;
             }
-            mArrayElement = element;
+            mImageElement = element;
         }
         #endregion
 
@@ -83,8 +83,8 @@ namespace Syvoto.VisualStudio.ColladaNet.Images {
         /// Occurs just before the document is saved to a file.
         /// </summary>
         internal void Presave() {
-            if (mArrayElement != null) {
-                foreach (XmlElement child in mArrayElement.SelectNodes("*")) {
+            if (mImageElement != null) {
+                foreach (XmlElement child in mImageElement.SelectNodes("*")) {
                     if (string.Compare(child.Name, "init_from", true) == 0)
                         child.InnerText = mFilename;
                 }
