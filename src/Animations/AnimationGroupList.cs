@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Syvoto.VisualStudio.ColladaNet.Animations {
     public class AnimationGroupList : System.Collections.Generic.List<AnimationGroup> {
 
-        public new AnimationGroup Find(string jointName) {
+        public AnimationGroup Find(string jointName) {
             foreach (AnimationGroup animationGroup in this) {
                 if (String.Compare(animationGroup.JointName, jointName.TrimStart("#".ToCharArray()), true) == 0) {
                     return animationGroup;

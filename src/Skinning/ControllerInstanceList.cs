@@ -13,7 +13,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Skinning {
             return null;
         }
 
-        public new void Remove(Controller controller) {
+        public void Remove(Controller controller) {
             foreach (ControllerInstance controllerInstance in this) {
                 if (controllerInstance.Controller == controller) {
                     controllerInstance.Preremove();

@@ -4,7 +4,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Skinning
 {
 	public class JointList : List<Joint>
 	{
-		public void Add(Joint joint)
+		public new void Add(Joint joint)
 		{
 			if (!Contains(joint))
 			{
