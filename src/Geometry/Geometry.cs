@@ -51,9 +51,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
 				return vertices;
 			}
 		}
-		#endregion
 
-		#region Public properties
 		public XmlElement XmlElement
 		{
 			get

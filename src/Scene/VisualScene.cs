@@ -62,8 +62,6 @@ namespace Syvoto.VisualStudio.ColladaNet.Scene {
             foreach (Node node in mNodes)
                 node.Presave();
         }
-        #endregion
-        #region Methods
         /// <summary>
         /// Combines multiple skeletons into one tree of nodes.
         /// </summary>
