@@ -20,8 +20,7 @@ namespace Syvoto.VisualStudio.ColladaNet.Geometry
                     List<Object> elements = new List<Object>();
                     for (int k = 0; k < mInputs.Count; k++)
                     {
-                        int index;
-                        index = mP[i][mInputs.Size * v + mInputs[k].Offset];
+                        int index = mP[i][mInputs.Size * v + mInputs[k].Offset];
                         if (mInputs[k].Source.ItemCount > index)
                         {
                             elements.Add(mInputs[k][index]);
